@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+public class ClickCold : MonoBehaviour {
+    private Vector3 targetPos= new Vector3(5.34f, 2.79f, 10f);
+    // Use this for initialization
+    void Start () {
+        ColiderEvent.AddOnEvent(transform, Click, "onClick");
+    }
+
+    private void Click(Transform tr) {
+        tr.DOMove(targetPos, 1f).OnKill(() => {
+            ((Avatar)GameManager.entityManager.Player).coin += 2;
+            Destroy(this.gameObject);
+        });
+        
+    }
+    // Update is called once per frame
+    void Update () {
+		
+	}
+}
