@@ -1,5 +1,4 @@
 using UnityEngine;
-using UiAudio;
 using DG.Tweening;
 
 /// <summary>

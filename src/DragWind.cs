@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UiAudio;
 
 /// <summary>
 /// Curtain pulled down by dragging. A tap cycles the window sprite. OldY is the top limit and the

@@ -50,14 +50,14 @@ public class SceneLoadManager : MonoBehaviour {
 
     IEnumerator loadScene2()
     {
-        op = SceneManager.LoadSceneAsync(GameManager.LoadSceneName);
+        op = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(GameManager.LoadSceneName);
         yield return op;
     }
 
     IEnumerator loadScene()
     {
         yield return new WaitForEndOfFrame();
-        op = SceneManager.LoadSceneAsync(GameManager.LoadSceneName);
+        op = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(GameManager.LoadSceneName);
         // Holds the loaded scene back until load() lets it in.
         op.allowSceneActivation = false;
         while (!op.isDone)

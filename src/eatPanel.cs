@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Effect;
 using UnityEngine;
 using UnityEngine.UI;
 

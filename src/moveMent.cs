@@ -1,9 +1,6 @@
 using DG.Tweening;
-using Effect;
-using Mono.Data.SqliteClient;
 using UnityEngine;
 using UnityEngine.UI;
-using static UnityEngine.GraphicsBuffer;
 
 /// <summary>
 /// Takes clicks on the ground and tracks drag state to trigger the cat's idle and lift animations.

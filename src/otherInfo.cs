@@ -89,7 +89,7 @@ public class otherInfo : MonoBehaviour
         TextAsset textAsset = Resources.Load("Data/allText") as TextAsset;
 
 
-        JsonData datas = JsonMapper.ToObject(textAsset.text);
+        LitJson.JsonData datas = JsonMapper.ToObject(textAsset.text);
 
 
         for (int i = 0; i < datas.Count; i++)

@@ -52,7 +52,7 @@ public class readAllTextData : MonoBehaviour {
 	void  newRead()
 	{
 		TextAsset text = Resources.Load("Data/OtherInfo") as TextAsset ;
-		JsonData jsonDate = JsonMapper.ToObject(text.text);
+		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text);
 
 
 		for(int i =0; i< jsonDate.Count;i++)

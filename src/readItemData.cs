@@ -30,7 +30,7 @@ public class readItemData : MonoBehaviour {
 		
 		Dictionary<string, string> newData  = new Dictionary<string, string>();
 		TextAsset text = Resources.Load("Data/itemData") as TextAsset;
-		JsonData jsonDate = JsonMapper.ToObject(text.text );
+		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text );
 		int sveIndex = 0;
 		int typeIndex = 0;//其他类型
 		int startIndex = 0;

@@ -43,7 +43,7 @@ public class readLevelData : MonoBehaviour {
 	{
 		
 		TextAsset text = Resources.Load("Data/level") as TextAsset ;
-		JsonData jsonDate = JsonMapper.ToObject(text.text);
+		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text);
 		
 		for(int i =0; i< jsonDate.Count;i++)
 		{

@@ -41,7 +41,7 @@ public class readPropertityData : MonoBehaviour {
 	{
 		
 		TextAsset text = Resources.Load("Data/Event") as TextAsset ;
-		JsonData jsonDate = JsonMapper.ToObject(text.text);
+		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text);
 		
 		for(int i =0; i< jsonDate.Count;i++)
 		{

@@ -29,7 +29,7 @@ public class readSpaceData : MonoBehaviour {
 	static void  newRead()
 	{
 		TextAsset text = Resources.Load("Data/spaceData") as TextAsset;
-		JsonData jsonDate = JsonMapper.ToObject(text.text);
+		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text);
 		//设置型号，宽，长，高度
 		for(int i = 3; i< jsonDate.Count;i++)
 		{

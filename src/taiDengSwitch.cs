@@ -1,5 +1,4 @@
 using UnityEngine;
-using UiAudio;
 
 /// <summary>
 /// Plays the switch animation now and toggles the light 0.5 s later. Taps during that wait are

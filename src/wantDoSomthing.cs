@@ -118,7 +118,7 @@ public class wantDoSomthing : MonoBehaviour
     public void showCall()
     {
         isShowCall = true;
-        Util.SetActive(callRoot);
+        Util.SetActive(callRoot, true);
     }
 
     public void HeidCall()

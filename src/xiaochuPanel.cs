@@ -83,7 +83,7 @@ public class xiaochuPanel : MonoBehaviour
 
         // Reward table text asset. The payout methods read line 6 as tab-separated columns.
         string pipiBox = Resources.Load<TextAsset>("Data/cqpipiminigamejiangli").text;
-        avatar = (Avatar)cn.talredor.starwar.GameManager.entityManager.Player;
+        avatar = (Avatar)GameManager.entityManager.Player;
 
         // Split on '\n' only, so a file saved with CRLF line endings keeps a trailing '\r' on each
         // line.

@@ -1,4 +1,3 @@
-using UiAudio;
 using UnityEngine;
 
 /// <summary>
