@@ -77,7 +77,10 @@ public class PayManager : MonoBehaviour
 
     public void OnBuy(string productName)
     {
-
+        // 支付成功，发放商品的金币并保存
+        Avatar avatar = (Avatar)GameManager.entityManager.Player;
+        avatar.coin += GoldS[productName];
+        avatar.writeToDB();
     }
 
 

@@ -94,9 +94,10 @@ public class XinYunDaZhuanPan : MonoBehaviour
                     currentZ += 360;
                 }
                 // From v²=2ad: a deceleration chosen between the two bounds stops the wheel inside
-                // the segment's angle range after EndRollRound extra turns.
-                var distanceStart = EndRollRound * 360 + result.startDegree - currentZ;
-                var distanceEnd = EndRollRound * 360 + result.endDegree - currentZ;
+                // the segment's angle range after EndRollRound extra turns. The frames turn v/2 more
+                // than v²/2a (the first frame turns the full v), so that half step is taken off.
+                var distanceStart = EndRollRound * 360 + result.startDegree - currentZ - rollSpeed / 2;
+                var distanceEnd = EndRollRound * 360 + result.endDegree - currentZ - rollSpeed / 2;
                 var StartAccelerate = (rollSpeed * rollSpeed) / 2 / distanceStart;
                 var EndAccelerate = (rollSpeed * rollSpeed) / 2 / distanceEnd;
                 rd = new System.Random();

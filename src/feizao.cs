@@ -82,6 +82,8 @@ public class feizao : MonoBehaviour {
             GameObject go = Instantiate(effct, effct.transform.parent.parent, false);
             go.transform.position = effct.transform.position;
             go.SetActive(true);
+            // 肥皂泡把洗澡的猫洗干净
+            aI.GetComponent<catProperity>().bathe();
         }
     }
 

@@ -42,9 +42,8 @@ public class readSpaceData : MonoBehaviour {
 
 				newData.Add(newItem);
 			}
-			// The key is read from row 3 at column i, using the row index as a column index, so
-			// row 3 must have at least as many columns as there are rows.
-			spaceDataInfo.Add(jsonDate[3][i].ToString(),newData );
+			// The key is the row's first data column (型号).
+			spaceDataInfo.Add(jsonDate[i][3].ToString(),newData );
 		}
 
 	}

@@ -1,0 +1,90 @@
+// Stand-in for Unity's engine: Canvas, RectTransformUtility and UnityEngine.UI (Graphic, Image, Text, Selectable,
+// Button, GraphicRaycaster). UI positions are screen pixels; nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityHost;
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+    public class Canvas : Behaviour
+    {
+        public Camera worldCamera;
+        public RenderMode renderMode;
+        public int sortingOrder;
+    }
+
+    public static class RectTransformUtility
+    {
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = rect.InverseTransformPoint(new Vector3(screenPoint.x, screenPoint.y, rect.position.z));
+            return true;
+        }
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
+        {
+            return Core.ScreenRect(rect).Contains(screenPoint);
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        [SerializeField] internal Color m_Color = Color.white;
+        [SerializeField] internal bool m_RaycastTarget = true;
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public RectTransform rectTransform { get { return transform as RectTransform; } }
+        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
+    }
+
+    public abstract class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        [SerializeField] internal Sprite m_Sprite;
+        [SerializeField] internal float m_FillAmount = 1f;
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+    }
+
+    public class Text : MaskableGraphic
+    {
+        [SerializeField] internal string m_Text = "";
+        [SerializeField] internal int m_FontSize = 14;
+        public Text() { m_Color = Color.black; }
+        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        [SerializeField] internal bool m_Interactable = true;
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && interactable) m_OnClick.Invoke();
+        }
+    }
+
+    public class GraphicRaycaster : BaseRaycaster
+    {
+        // Appends the graphics under the pointer position, topmost first (the host's pointer target first).
+        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
+        {
+            foreach (var go in Core.UIHits(gameObject, eventData.position))
+                resultAppendList.Add(new RaycastResult { gameObject = go, module = this, screenPosition = eventData.position, index = resultAppendList.Count });
+        }
+    }
+}
