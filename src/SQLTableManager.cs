@@ -190,6 +190,7 @@ public class SQLTableManager : MonoBehaviour {
 		// counter.
 		int id = AllTableEndID[key];
 		id ++;
+		AllTableEndID[key] = id;
 		// The counter is written straight back, so ids stay unique across restarts; for example, a
 		// count of 5 returns 6 and stores 6.
 		upDataInfo("AllTableEndID", "count", id+string.Empty,"name","'"+escapeSql(key)+"'");
@@ -235,6 +236,12 @@ public class SQLTableManager : MonoBehaviour {
 		foreach( string info in AllTableName)
 		{
 			SQLiteTT.Instance.deleTable(info);
+		}
+		//计数清零
+		foreach (string name in new List<string>(AllTableEndID.Keys))
+		{
+			SQLiteTT.Instance.insertOrReplaceChild("AllTableEndID", new List<string>(){"name","count"}, new List<string>(){name,"0"});
+			AllTableEndID[name] = 0;
 		}
 
 	}

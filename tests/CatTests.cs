@@ -179,6 +179,24 @@ public class CatTests
     }
 
     [Fact]
+    public void OnTheBedTheCatSleepsUntilRestedThenGetsUp()
+    {
+        StartGame();
+        GameObject bed = Furniture("床", OPName.沉睡, 2);
+        Stats(100, 100, 100, 96, 100);
+        Engine.Drag(cat, bed);
+        Assert.True(avatar.sleeping);
+        Transform effect = Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.Find("睡觉特效");
+        Assert.True(effect.gameObject.activeSelf);
+
+        Engine.Wait(5);
+        Assert.Equal(100, avatar.sleep);
+        Assert.False(avatar.sleeping);
+        Assert.False(effect.gameObject.activeSelf);
+        Assert.Equal(MainState.Idel, ai.mainState);
+    }
+
+    [Fact]
     public void ATapOnTheGroundWalksTheCatButNotWithTheToiletNeed()
     {
         StartGame();

@@ -29,6 +29,8 @@ public static class World
         Engine.SceneBuilder = Scenes.Build;
         Engine.Reset();
         KBEngine.Event.clear();
+        AndroidBridge.AnswerPaid = false;
+        ADManager.MakeReady(false, false);
         ClearStatics();
     }
 

@@ -43,12 +43,11 @@ namespace KBEngine
             return true;
         }
 
-        // Also drops the object's events that were fired but not delivered yet.
+        // Events already fired for the object are still delivered.
         public static void deregisterOut(object obj)
         {
             foreach (List<Pair> list in events_out.Values)
                 list.RemoveAll(p => p.obj == obj);
-            firedEvents_out.RemoveAll(f => f.info.obj == obj);
         }
 
         public static void fireOut(string eventname, params object[] args)
