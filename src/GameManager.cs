@@ -258,6 +258,7 @@ public class GameManager:MonoBehaviour
 
     private void Awake()
     {
+        instance = this;
         payManager = GetInstance<PayManager>.Instance();
         aDManager = GetInstance<ADManager>.Instance();
         cur_scene = 1;

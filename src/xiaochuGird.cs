@@ -10,7 +10,7 @@ public class xiaochuGird : MonoBehaviour
     public int index;//格子索引 y*fkCount+x
 
     //样式颜色 1竖横条 2三格拐角 3方块 4五格拐角 5单格
-    static Color[] styleColors = { Color.clear, new Color(0.3f, 0.7f, 1f), new Color(1f, 0.6f, 0.2f), new Color(0.4f, 0.85f, 0.4f), new Color(0.9f, 0.35f, 0.45f), new Color(0.95f, 0.85f, 0.3f) };
+    static Color[] styleColors = { new Color(0, 0, 0, 0), new Color(0.3f, 0.7f, 1f), new Color(1f, 0.6f, 0.2f), new Color(0.4f, 0.85f, 0.4f), new Color(0.9f, 0.35f, 0.45f), new Color(0.95f, 0.85f, 0.3f) };
 
     Image typeImage;//放下的方块
     Image shadowImage;//拖影

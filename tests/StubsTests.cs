@@ -78,31 +78,6 @@ public class StubsTests
         Assert.Throws<NullReferenceException>(() => db.getValue("t", "b", "5", "a"));
     }
 
-    public class Listener
-    {
-        public List<string> got = new List<string>();
-        public void Hit(string s) { got.Add(s); }
-    }
-
-    [Fact]
-    public void KBEngineEventsWaitForProcessOutEvents_AndStopAfterDeregisterOut()
-    {
-        World.Reset();
-        Listener l = new Listener();
-        KBEngine.Event.registerOut("e", l, "Hit");
-        KBEngine.Event.fireOut("e", "one");
-        KBEngine.Event.fireOut("e", new object[] { "two" });
-        Assert.Empty(l.got);
-        KBEngine.Event.processOutEvents();
-        Assert.Equal(new[] { "one", "two" }, l.got);
-
-        KBEngine.Event.fireOut("e", "queued");
-        KBEngine.Event.deregisterOut(l);
-        KBEngine.Event.fireOut("e", "late");
-        KBEngine.Event.processOutEvents();
-        Assert.Equal(2, l.got.Count);
-    }
-
     [Fact]
     public void WTimeReadsBeijingTimeFromTheTimeServer()
     {

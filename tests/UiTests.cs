@@ -68,6 +68,7 @@ public class UiTests
         eatPanel p = Panel();
         Assert.Equal(E_itemType.食物, p.itemType);
         Assert.True(Engine.Find("冰箱/open").activeSelf && Engine.Find("冰箱/item").activeSelf);
+        Assert.Contains(TalkingDataGA.Calls, c => c.Contains("打开冰箱"));
         Assert.Equal(new[] { "item/10001", "item/10002", "item/10003" }, Shown(p));
         Assert.True(p.leftBtn.gameObject.activeSelf && p.rightBtn.gameObject.activeSelf);
         Engine.Tap(p.rightBtn.gameObject);
@@ -199,10 +200,10 @@ public class UiTests
         Cupboard("冰箱", "bingxiang");                                         // the eat panel's free button
         Engine.Tap(Engine.Find("冰箱/close"));
         Engine.Step(2);
-        Panel().MianFeiADBtn();
+        Engine.Tap(Panel().mianfeiBtn);
         Assert.Equal(1, Count(a, 10001));
         ADManager.MakeReady(true, false);
-        Panel().MianFeiADBtn();
+        Engine.Tap(Panel().mianfeiBtn);
         Assert.Equal(2, Count(a, 10001));
     }
 
@@ -228,6 +229,13 @@ public class UiTests
         Engine.Tap(Engine.Find("台灯"));
         Engine.Wait(0.6f);
         Assert.True(Engine.Find("台灯/light").activeSelf);
+
+        // dragged: the curtain follows the pointer down to its 2.16 limit and darkens the room
+        Put("add 窗帘 BoxCollider DragWind", "add 窗帘/a/布", "add 窗帘/暗 SpriteRenderer", "set 窗帘 DragWind.closeImage @/窗帘/暗", "add 下面", "set 下面 Transform.localPosition 0,-5,0");
+        Engine.Drag(Engine.Find("窗帘"), Engine.Find("下面"));
+        Engine.Wait(0.6f);
+        Assert.Equal(-2.16f, Engine.Find("窗帘/a/布").transform.position.y, 3);
+        Assert.Equal(0.8f, Engine.Find("窗帘/暗").GetComponent<SpriteRenderer>().color.a, 3);
 
         // dragged: a piece of litter dropped on the bin, and a stain wiped, each clean once (干净值 +5)
         Put("add 垃圾 allLajiManager", "add 垃圾/纸 BoxCollider laji", "add 垃圾/纸/nor", "add 垃圾/纸/drag", "add 垃圾/污渍 BoxCollider 擦去脏东西",

@@ -1,7 +1,10 @@
 // The tests' way into the game: a fresh engine and data folder, then the start the example makes
 // (boot → login → tap start → loading → main).
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using UnityHost;
@@ -46,30 +49,44 @@ public static class World
         return (Avatar)GameManager.entityManager.Player;
     }
 
-    // Unity starts each run with the game's static references empty; a test run keeps one process,
-    // so the references to objects, the callbacks and the GetInstance<T>/SingletonMono<T> singletons are emptied here.
-    static void ClearStatics()
+    // Unity starts each run with fresh statics; a test run keeps one process, so the game's static fields
+    // (the GetInstance<T>/SingletonMono<T> singletons too) go back to the values they had before the first test.
+    static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
+
+    [ModuleInitializer]
+    internal static void KeepFirstValues()
     {
-        Assembly game = typeof(GameManager).Assembly;
-        foreach (Type type in game.GetTypes())
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
         {
-            if (type.ContainsGenericParameters) continue;
-            Clear(type);
+            if (type.ContainsGenericParameters || IsEngine(type)) continue;
+            Keep(type);
             if (typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
-                Clear(typeof(GetInstance<>).MakeGenericType(type));
+                Keep(typeof(GetInstance<>).MakeGenericType(type));
             for (Type b = type.BaseType; b != null; b = b.BaseType)
-                if (b.IsGenericType && !b.ContainsGenericParameters) Clear(b);
+                if (b.IsGenericType && !b.ContainsGenericParameters && !IsEngine(b)) Keep(b);
         }
     }
 
-    static void Clear(Type type)
+    static bool IsEngine(Type type)
     {
+        string ns = type.Namespace ?? "";
+        return ns.StartsWith("UnityEngine") || ns.StartsWith("UnityHost") || ns.StartsWith("DG.") || ns.StartsWith("Mono.");
+    }
+
+    static void Keep(Type type)
+    {
+        RuntimeHelpers.RunClassConstructor(type.TypeHandle);
         foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            if (!f.IsLiteral && !f.IsInitOnly) firstValues[f] = f.GetValue(null);
+    }
+
+    static void ClearStatics()
+    {
+        foreach (var first in firstValues)
         {
-            if (f.IsLiteral || f.IsInitOnly) continue;
-            Type t = f.FieldType;
-            if (typeof(UnityEngine.Object).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t) || (t.IsClass && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(GetInstance<>)))
-                f.SetValue(null, null);
+            object value = first.Value;
+            if (value is ICollection c && c.Count == 0 && !(value is Array)) value = Activator.CreateInstance(value.GetType());
+            first.Key.SetValue(null, value);
         }
     }
 }

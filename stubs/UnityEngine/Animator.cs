@@ -15,7 +15,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
+        readonly Dictionary<string, bool> m_Params = new Dictionary<string, bool>();
         readonly Dictionary<int, string> m_Names = new Dictionary<int, string>();
         string m_State;
         public float speed = 1f;
@@ -34,11 +34,7 @@ namespace UnityEngine
         public void SetTrigger(string name) { m_Params[name] = true; }
         public void ResetTrigger(string name) { m_Params.Remove(name); }
         public void SetBool(string name, bool value) { m_Params[name] = value; }
-        public bool GetBool(string name) { return m_Params.TryGetValue(name, out var v) && v is bool b && b; }
-        public void SetInteger(string name, int value) { m_Params[name] = value; }
-        public int GetInteger(string name) { return m_Params.TryGetValue(name, out var v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { m_Params[name] = value; }
-        public float GetFloat(string name) { return m_Params.TryGetValue(name, out var v) && v is float f ? f : 0f; }
+        public bool GetBool(string name) { return m_Params.TryGetValue(name, out var v) && v; }
 
         public void Play(string stateName, int layer = -1) { m_State = stateName; m_Names[StringToHash(stateName)] = stateName; }
         public void Play(int stateNameHash, int layer) { m_State = m_Names.TryGetValue(stateNameHash, out var n) ? n : stateNameHash.ToString(); }

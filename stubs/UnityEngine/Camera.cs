@@ -24,7 +24,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Camera[] allCameras { get { return Core.cameras.FindAll(c => c.isActiveAndEnabled && !c.m_Destroyed).ToArray(); } }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
@@ -52,7 +51,6 @@ namespace UnityEngine
     {
         [SerializeField] internal bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public int sortingOrder;
     }
 
     public class SpriteRenderer : Renderer
@@ -63,15 +61,7 @@ namespace UnityEngine
 
     public class Sprite : Object { internal Sprite() { } }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture : Object { internal Texture() { } }
 
     public class Terrain : Behaviour { }
 }

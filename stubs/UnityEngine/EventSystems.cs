@@ -9,18 +9,7 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current
-        {
-            get
-            {
-                foreach (var go in UnityHost.Core.objects)
-                    if (!go.m_Destroyed && go.activeInHierarchy && go.GetComponent<EventSystem>() is EventSystem es && es.enabled) return es;
-                return null;
-            }
-        }
-    }
+    public class EventSystem : UIBehaviour { }
 
     public abstract class BaseRaycaster : UIBehaviour
     {
@@ -30,33 +19,26 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
-        public InputButton button { get; set; }
         public bool dragging { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject;
         public BaseRaycaster module;
-        public float distance;
         public int index;
         public Vector2 screenPosition;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public interface IEventSystemHandler { }

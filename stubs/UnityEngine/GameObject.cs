@@ -79,27 +79,6 @@ namespace UnityEngine
             }
             return default;
         }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            Collect(this, l, includeInactive);
-            return l.ToArray();
-        }
-        static void Collect<T>(GameObject go, List<T> l, bool inactive)
-        {
-            if (!inactive && !go.activeInHierarchy) return;
-            foreach (var c in go.m_Components) if (c is T t) l.Add(t);
-            foreach (var ch in go.m_Transform.m_Children) Collect(ch.m_GameObject, l, inactive);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = m_Transform; t != null; t = t.m_Parent)
-            {
-                var c = t.m_GameObject.GetComponent(typeof(T));
-                if (c != null) return (T)(object)c;
-            }
-            return default;
-        }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -141,13 +120,6 @@ namespace UnityEngine
             foreach (var go in Core.objects)
                 if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) return go;
             return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var l = new List<GameObject>();
-            foreach (var go in Core.objects)
-                if (!go.m_Destroyed && go.m_Tag == tag && go.activeInHierarchy) l.Add(go);
-            return l.ToArray();
         }
     }
 }

@@ -11,8 +11,7 @@ namespace UnityHost
         /// <summary>Unscaled seconds per frame.</summary>
         public static float FrameTime = 1f / 30f;
         /// <summary>Builds a scene's objects when the engine loads a scene by name.</summary>
-        public static Action<string> SceneBuilder { get { return s_Builder[0]; } set { s_Builder[0] = value; } }
-        static readonly Action<string>[] s_Builder = new Action<string>[1];
+        public static Action<string> SceneBuilder;
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested;
         /// <summary>Exceptions the engine caught and logged (in messages, coroutines, handlers) since Reset.</summary>

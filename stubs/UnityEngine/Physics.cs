@@ -82,12 +82,6 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-        public bool isKinematic;
-        public bool useGravity = true;
-    }
-
     public class Collider2D : Behaviour
     {
         public bool isTrigger;

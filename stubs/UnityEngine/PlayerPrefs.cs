@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        // key -> [type ("i", "f", "s"), value]
+        // key -> [type ("i", "s"), value]
         static Dictionary<string, string[]> s_Values;
         static string s_File;
 
@@ -46,18 +46,9 @@ namespace UnityEngine
             var s = Get(key, "i");
             return s == null ? defaultValue : int.Parse(s, CultureInfo.InvariantCulture);
         }
-        public static void SetFloat(string key, float value) { Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            var s = Get(key, "f");
-            return s == null ? defaultValue : float.Parse(s, CultureInfo.InvariantCulture);
-        }
         public static void SetString(string key, string value) { Set(key, "s", value ?? ""); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, "s") ?? defaultValue; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
     }
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Progress; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public class ResourceRequest : AsyncOperation
@@ -81,7 +80,7 @@ namespace UnityEngine
             if (s_Cache.TryGetValue(key, out var o)) return o;
             if (t == typeof(Sprite)) o = new Sprite();
             else if (t == typeof(AudioClip)) o = new AudioClip();
-            else o = new Texture2D(1, 1);
+            else o = new Texture();
             o.name = path;
             return s_Cache[key] = o;
         }

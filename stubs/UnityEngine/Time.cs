@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
         public static float time { get { return s_InFixed ? (float)s_FixedTime : (float)s_Time; } }
         public static float unscaledTime { get { return (float)s_Unscaled; } }
-        public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
         public static float fixedTime { get { return (float)s_FixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
@@ -57,7 +56,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static bool isEditor { get { return false; } }
         public static string identifier { get; set; } = "com.example.game";
         public static void Quit() { Engine.QuitRequested = true; }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
