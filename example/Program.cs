@@ -68,7 +68,7 @@ public static class Program
             case "wait": Engine.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "show": Show(words.Length > 1 ? Find(words[1]) : null); break;
             case "add":
-            case "set": Engine.Apply(null, line); Engine.Step(); break;
+            case "set": Engine.Apply(null, line); break;
             case "quit": return false;
             default: Console.WriteLine("commands: tap, drag, wait, show, add, set, quit"); break;
         }

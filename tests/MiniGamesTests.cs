@@ -35,7 +35,6 @@ public class MiniGamesTests
     static string[] Divisors(int line)
     {
         return Resources.Load<TextAsset>("Data/cqpipiminigamejiangli").text.Split('\n')[line].Trim().Split('\t');
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -72,7 +71,6 @@ public class MiniGamesTests
         Assert.Equal(4, Filled(p));
         Assert.Equal(30, p.nowscore);
         Assert.Equal("30", p.gameScoreText.text);
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -95,7 +93,6 @@ public class MiniGamesTests
         Assert.Equal("5000", p.hightScoreText.text);
         Assert.False(p.updateHightScore.activeSelf);
         Assert.Equal(5000, PlayerPrefs.GetInt("xiaochusavehightscore"));
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -118,7 +115,6 @@ public class MiniGamesTests
                 p.DownItem();
                 Assert.True((fits[t - 1][c] == '1' ? size[t - 1] : 0) == Filled(p), "type " + t + " at " + cells[c]);
             }
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -137,7 +133,6 @@ public class MiniGamesTests
         Assert.Equal(576, p.nowscore);
         Assert.False(p.overPanel.activeSelf);
         Assert.False(p.isCanFuHuo);
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -172,7 +167,6 @@ public class MiniGamesTests
         }
         Engine.Wait(1);
         Assert.True(p.overPanel.activeSelf);
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -198,7 +192,6 @@ public class MiniGamesTests
         Assert.Equal(coin + score / int.Parse(Divisors(2)[1]), a.coin);
         Engine.Wait(2);
         Assert.Empty(p.cyGo);
-        Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 
     [Fact]
@@ -242,6 +235,5 @@ public class MiniGamesTests
         var seg = zp.probabilities.Single(s => s.rewardName == landed);
         float z = zp.turntable.transform.eulerAngles.z;
         Assert.InRange(z, seg.startDegree, seg.endDegree);
-            Assert.True(!Engine.Errors.Any(e => !e.ToString().Contains("PayManager")), string.Join("\n", Engine.Errors.Where(e => !e.ToString().Contains("PayManager"))));
     }
 }

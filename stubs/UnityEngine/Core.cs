@@ -581,28 +581,30 @@ namespace UnityHost
 
         static void Overlaps()
         {
-            var live = new List<(Component c, Vector3 min, Vector3 max)>();
+            var live = new List<(Component c, Vector3 min, Vector3 max, bool twoD)>();
             foreach (var c in colliders)
             {
                 if (c.m_Destroyed || !Live(c)) continue;
                 Vector3 min, max;
                 if (c is Collider c3) c3.WorldBox(out min, out max); else ((Collider2D)c).WorldBox(out min, out max);
-                live.Add((c, min, max));
+                live.Add((c, min, max, c is Collider2D));
             }
+            live.Sort((p, q) => p.min.x.CompareTo(q.min.x));   // sweep along x
             var now = new Dictionary<long, (Component a, Component b)>();
             for (int i = 0; i < live.Count; i++)
-                for (int j = i + 1; j < live.Count; j++)
+            {
+                var (a0, amin, amax, twoD) = live[i];
+                for (int j = i + 1; j < live.Count && live[j].min.x < amax.x; j++)
                 {
-                    var (a, amin, amax) = live[i];
-                    var (b, bmin, bmax) = live[j];
-                    bool twoD = a is Collider2D;
-                    if (twoD != b is Collider2D || a.m_GameObject == (object)b.m_GameObject) continue;
-                    if (Physics.Ignored(a.m_GameObject.layer, b.m_GameObject.layer)) continue;
-                    if (amax.x <= bmin.x || bmax.x <= amin.x || amax.y <= bmin.y || bmax.y <= amin.y) continue;
+                    var (b, bmin, bmax, bTwoD) = live[j];
+                    if (bmax.x <= amin.x || amax.y <= bmin.y || bmax.y <= amin.y || twoD != bTwoD) continue;
                     if (!twoD && (amax.z <= bmin.z || bmax.z <= amin.z)) continue;
+                    var a = a0;
+                    if (a.m_GameObject == (object)b.m_GameObject || Physics.Ignored(a.m_GameObject.layer, b.m_GameObject.layer)) continue;
                     if (a.m_InstanceID > b.m_InstanceID) (a, b) = (b, a);
                     now[((long)a.m_InstanceID << 32) | (uint)b.m_InstanceID] = (a, b);
                 }
+            }
             var before = s_Pairs;
             s_Pairs = now;
             foreach (var kv in now) if (!before.ContainsKey(kv.Key)) Contact(kv.Value.a, kv.Value.b, true);

@@ -55,7 +55,9 @@ namespace UnityHost
                     {
                         var t = ComponentType(n) ?? throw new FormatException("unknown component " + n);
                         if (t == typeof(Transform)) continue;
-                        if (go.AddComponent(t) == null) throw new FormatException("can't add " + n);
+                        var c = go.AddComponent(t);
+                        if (c == null) throw new FormatException("can't add " + n);
+                        Serialized(c);
                     }
                 }
                 else if (verb == "set")
@@ -70,6 +72,20 @@ namespace UnityHost
             {
                 throw new FormatException("bad line '" + line + "': " + e.Message, e);
             }
+        }
+
+        // As Unity's serializer leaves a scene or prefab component: no serialized string, array or list is null.
+        static void Serialized(Component c)
+        {
+            for (var t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+                    var ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(c, "");
+                    else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+                }
         }
 
         // root null (or a path starting with '/'): the first segment is a scene root object.
