@@ -8,9 +8,10 @@ using Xunit;
 
 public class MiniGamesTests
 {
-    static GameObject Room3(string name)
+    // The living room's openers (the cat starts there).
+    static GameObject Room1(string name)
     {
-        Map_xinshoucun_Manager.instance.changeScene(3);
+        Map_xinshoucun_Manager.instance.changeScene(1);
         Engine.Wait(0.5f);
         return Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.Find(name).gameObject;
     }
@@ -42,7 +43,7 @@ public class MiniGamesTests
     {
         World.Reset();
         Avatar a = World.StartGame();
-        GameObject machine = Room3("游戏机");
+        GameObject machine = Room1("游戏机");
         a.sleep = 30;
         Engine.Tap(machine);
         Engine.Wait(1);
@@ -200,7 +201,7 @@ public class MiniGamesTests
         World.Reset();
         Avatar a = World.StartGame();
         a.oil = 12;
-        Engine.Tap(Room3("火箭"));
+        Engine.Tap(Room1("火箭"));
         Assert.Equal(7, a.oil);
         Assert.NotNull(Engine.Find("huojianPanel(Clone)"));
         Engine.Wait(4);
@@ -209,7 +210,7 @@ public class MiniGamesTests
         Assert.Equal(21f, Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.Find("球").localEulerAngles.z, 2);
 
         a.oil = 3;
-        Engine.Tap(Room3("火箭"));
+        Engine.Tap(Room1("火箭"));
         Engine.Step(2);
         Assert.Equal(3, a.oil);
         Assert.NotNull(Engine.Find("NoOilPanel(Clone)"));
@@ -224,7 +225,7 @@ public class MiniGamesTests
     {
         World.Reset();
         World.StartGame();
-        Engine.Tap(Room3("转盘"));
+        Engine.Tap(Room1("转盘"));
         Engine.Wait(1.5f);
         var panel = Engine.Find("zhuanpanPanel(Clone)");
         var zp = panel.GetComponentInChildren<XinYunDaZhuanPan>();

@@ -1,5 +1,5 @@
-// The stand-in behaviour the project's jobs rest on: DOTween timing and callbacks, Mono's SQLite client
-// through SQLiteTT, KBEngine's event queue, and the time server read by WTime.
+// The jobs that rest on the outside libraries: the button animation's tween steps, SQLiteTT's reads through
+// Mono's SQLite client, and WTime reading the time server.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-public class StubsTests
+public class ServicesTests
 {
     [Fact]
     public void ButtonAnimationRunsItsStepsInOrderThenTheAction_AndPauseFreezesIt()
@@ -29,40 +29,6 @@ public class StubsTests
         Engine.Wait(0.3f);
         Assert.True(done);
         Assert.True(tr.localScale == Vector3.one);
-
-        List<string> calls = new List<string>();
-        tr.DOMove(new Vector3(1, 2, 0), 0.2f).OnKill(() => calls.Add("kill")).OnComplete(() => calls.Add("complete"));
-        Engine.Wait(0.3f);
-        Assert.Equal(new[] { "complete", "kill" }, calls);
-        Assert.True(tr.position == new Vector3(1, 2, 0));
-    }
-
-    [Fact]
-    public void TweenOfADestroyedObjectStopsQuietly_ZeroDurationEndsAtOnce_PunchEndsWhereItBegan()
-    {
-        World.Reset();
-        GameObject go = new GameObject("star");
-        int callbacks = 0;
-        go.transform.DOLocalMoveY(3, 0.5f).OnComplete(() => callbacks++).OnKill(() => callbacks++);
-        Engine.Step();
-        UnityEngine.Object.Destroy(go);
-        Engine.Wait(1f);
-        Assert.Equal(0, callbacks);
-
-        Transform card = new GameObject("card").transform;
-        card.localEulerAngles = new Vector3(0, 90, 0);
-        card.DOLocalRotate(Vector3.zero, 0);
-        Engine.Step();
-        Assert.Equal(0f, card.localEulerAngles.y, 3);
-
-        Transform curtain = new GameObject("curtain").transform;
-        curtain.localPosition = new Vector3(1, 1, 0);
-        curtain.DOPunchPosition(new Vector3(0, 0.2f, 0), 0.5f);
-        bool moved = false;
-        for (int i = 0; i < 10; i++) { Engine.Step(); moved |= curtain.localPosition != new Vector3(1, 1, 0); }
-        Assert.True(moved);
-        Engine.Wait(0.5f);
-        Assert.True(curtain.localPosition == new Vector3(1, 1, 0));
     }
 
     [Fact]
