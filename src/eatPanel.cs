@@ -75,8 +75,6 @@ public class eatPanel : opBase
         EventInterface.AddOnEvent(rightBtn, rightClick);
         // 绑定前往商店点击事件
         EventInterface.AddOnEvent(goStore, goStoreClick);
-        // 绑定免费按钮点击事件
-        mianfeiBtn.GetComponent<Button>().onClick.AddListener(MianFeiADBtn);
 
         //当猫想拉屎时，显示拉屎图标
         timerManager.GetInstance().addTimer(0.1f, (int timerID, object userData) => {

@@ -18,8 +18,6 @@ public class paichangqingPanel : MonoBehaviour
     public Text scoreText;
     public GameObject overPanel;
     public Text overScoreText;
-    public Text getGoldText;
-    public Text getOilText;
     public Transform closeBtn;
     public float time = 1.5f;//出苍蝇的间隔
     public int bossCount = 10;//每几只出一个boss
@@ -79,18 +77,7 @@ public class paichangqingPanel : MonoBehaviour
             Destroy(cyGo[i]);
         }
         cyGo.Clear();
-        //按分数给金币和农药，除数在奖励表第2行（拍苍蝇）
-        string[] cats = Resources.Load<TextAsset>("Data/cqpipiminigamejiangli").text.Split('\n')[2].Split('\t');
-        int gold = score / int.Parse(cats[1]);
-        int oil = score / int.Parse(cats[2]);
-        Avatar avatar = (Avatar)GameManager.entityManager.Player;
-        avatar.happy += score / 10;
-        avatar.coin += gold;
-        avatar.oil += oil;
-        avatar.writeToDB();
         overScoreText.text = score.ToString();
-        getGoldText.text = gold.ToString();
-        getOilText.text = oil.ToString();
         overPanel.SetActive(true);
     }
 

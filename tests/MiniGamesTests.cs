@@ -174,7 +174,7 @@ public class MiniGamesTests
     public void Flies_AFlyDiesAfterItsHitsAndScores_AndOneReachingTheFishEndsTheRound()
     {
         World.Reset();
-        Avatar a = World.StartGame();
+        World.StartGame();
         var p = Open<paichangqingPanel>("paichangqingPanel");
         Engine.Wait(1.6f);
         var fly = Assert.Single(p.cyGo).GetComponent<cangying>();
@@ -186,11 +186,9 @@ public class MiniGamesTests
         Assert.Empty(p.cyGo);
         Assert.Equal(score.ToString(), p.scoreText.text);
 
-        int coin = a.coin;
         Engine.Wait(9);
         Assert.True(p.overPanel.activeSelf);
         Assert.Equal(score.ToString(), p.overScoreText.text);
-        Assert.Equal(coin + score / int.Parse(Divisors(2)[1]), a.coin);
         Engine.Wait(2);
         Assert.Empty(p.cyGo);
     }

@@ -169,12 +169,17 @@ namespace UnityHost
             for (var t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
             {
                 var f = t.GetField(mn, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var p = t.GetProperty(mn, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
+                if ((f?.GetValue(target) ?? p?.GetValue(target)) is UnityEngine.Events.UnityEvent ev)
+                {
+                    ev.AddPersistentCall(Call(root, value));
+                    return;
+                }
                 if (f != null && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
                 {
                     f.SetValue(target, Convert(value, f.FieldType, root));
                     return;
                 }
-                var p = t.GetProperty(mn, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
                 if (p != null && p.SetMethod != null && p.SetMethod.IsPublic)
                 {
                     p.SetValue(target, Convert(value, p.PropertyType, root));
@@ -182,6 +187,21 @@ namespace UnityHost
                 }
             }
             throw new FormatException("no settable member " + mn + " on " + cn);
+        }
+
+        // A persistent call of a UnityEvent (a Button's onClick): "@path Component.method [argument]"; a property
+        // setter is named as Unity names it (Behaviour.set_enabled true).
+        static UnityEngine.Events.PersistentCall Call(GameObject root, string value)
+        {
+            var (at, rest) = Next(value);
+            var (cm, arg) = Next(rest);
+            var go = Resolve(root, at.TrimStart('@'), false) ?? throw new FormatException("no object at " + at);
+            int dot = cm.IndexOf('.');
+            if (!at.StartsWith("@") || dot <= 0) throw new FormatException("a call is @path Component.method [argument]");
+            string cn = cm.Substring(0, dot);
+            Object target = cn == "GameObject" ? go : go.GetComponent(ComponentType(cn) ?? throw new FormatException("unknown component " + cn));
+            if (target == null) throw new FormatException("no " + cn + " on " + at);
+            return new UnityEngine.Events.PersistentCall { target = target, methodName = cm.Substring(dot + 1), argument = arg.Length == 0 ? null : arg };
         }
 
         static float[] Floats(string s)
@@ -204,6 +224,8 @@ namespace UnityHost
             if (t == typeof(Color)) { var f = Floats(text); return new Color(f[0], f[1], f[2], f.Length > 3 ? f[3] : 1); }
             if (t == typeof(Quaternion)) { var f = Floats(text); return Quaternion.Euler(f[0], f[1], f[2]); }
             if (t == typeof(Rect)) { var f = Floats(text); return new Rect(f[0], f[1], f[2], f[3]); }
+            if (text.StartsWith("[") || text.StartsWith("{"))
+                return System.Text.Json.JsonSerializer.Deserialize(text, t, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
             bool isList = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
             if (t.IsArray || isList)
             {
