@@ -117,6 +117,7 @@ public static class Program
         if (v == null) return "null";
         if (v is string s) return s;
         if (v is ICollection col) return "[" + col.Count + "]";
+        if (v.GetType().GetProperty("Count")?.GetValue(v) is int count) return "[" + count + "]";
         return v.ToString();
     }
 }

@@ -18,6 +18,11 @@ public class NeedOil : uiPanelBase
             Destroy(gameObject);
             onContinue();
         });
-        EventInterface.AddOnEvent(closeBtn, (tr) => { Destroy(gameObject); });
+        //取消就不发射火箭
+        EventInterface.AddOnEvent(closeBtn, (tr) =>
+        {
+            GameManager.GetInstance().ishuojian = false;
+            Destroy(gameObject);
+        });
     }
 }
