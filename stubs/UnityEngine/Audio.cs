@@ -11,9 +11,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
-        public float volume = 1f;
         public float pitch = 1f;
         bool m_Playing;
         float m_Start;

@@ -8,9 +8,7 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
         public bool orthographic = true;
-        public float fieldOfView = 60f;
         public float depth;
-        public int cullingMask = -1;
 
         // screen = (world - camera position) * pixelsPerUnit + screen centre; z of the screen point = depth.
         float PixelsPerUnit { get { return Screen.height / (2f * orthographicSize); } }

@@ -66,15 +66,6 @@ namespace UnityEngine
             }
             return Core.StartCoroutine(this, routine);
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in Core.coroutines) if (c.m_Owner == this && c.m_Routine == routine) c.m_Done = true;
-        }
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this) routine.m_Done = true;
-        }
-        public void StopAllCoroutines() { Core.StopCoroutines(this); }
     }
 
     public class YieldInstruction { }

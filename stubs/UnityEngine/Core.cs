@@ -491,7 +491,6 @@ namespace UnityHost
             {
                 float dt = Engine.FrameTime;
                 Time.frameCount++;
-                Time.s_UnscaledDelta = dt;
                 Time.s_Unscaled += dt;
                 Time.s_Delta = dt * Time.timeScale;
                 Time.s_Time += Time.s_Delta;
@@ -877,7 +876,7 @@ namespace UnityHost
             Input.Reset();
             Physics.s_Ignored.Clear();
             Time.s_Time = Time.s_Unscaled = Time.s_FixedTime = 0;
-            Time.s_Delta = Time.s_UnscaledDelta = 0;
+            Time.s_Delta = 0;
             Time.s_InFixed = false;
             Time.frameCount = 0;
             Time.timeScale = 1f;

@@ -22,10 +22,6 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
-        readonly List<UnityAction> m_Calls = new List<UnityAction>();
-        public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
         internal void AddPersistentCall(PersistentCall call) { m_PersistentCalls.Add(call); }
 
         public void Invoke()
@@ -41,7 +37,6 @@ namespace UnityEngine.Events
                     break;
                 }
             }
-            foreach (var c in m_Calls.ToArray()) c();
         }
     }
 }

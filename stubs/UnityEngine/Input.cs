@@ -24,7 +24,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return s_Down[button]; }
         public static bool GetMouseButtonUp(int button) { return s_Up[button]; }
         public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_KeysUp.Contains(key); }
         public static float GetAxis(string axisName) { return 0f; }
         public static float GetAxisRaw(string axisName) { return 0f; }

@@ -14,7 +14,6 @@ namespace UnityEngine
         string m_Name = "";
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
-        public int GetInstanceID() { return m_InstanceID; }
 
         public static bool operator ==(Object x, Object y)
         {
@@ -38,7 +37,6 @@ namespace UnityEngine
             if (obj is null || obj.m_Destroyed) return;
             Core.toDestroy.Add((obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) { Core.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

@@ -3,15 +3,8 @@ using UnityHost;
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
-        public static Scene GetActiveScene() { return new Scene { name = Core.activeScene }; }
-
         // Inside a frame the load happens at the end of the frame; outside it happens at once.
         public static void LoadScene(string sceneName)
         {

@@ -1,5 +1,4 @@
-// Stand-in for Unity's engine: Time, Screen, Application, SystemInfo, Debug and the enums SystemLanguage,
-// RuntimePlatform.
+// Stand-in for Unity's engine: Time, Screen, Application, SystemInfo, Debug and the enum SystemLanguage.
 using System;
 using System.IO;
 using UnityHost;
@@ -9,15 +8,13 @@ namespace UnityEngine
     public static class Time
     {
         internal static double s_Time, s_Unscaled, s_FixedTime;
-        internal static float s_Delta, s_UnscaledDelta;
+        internal static float s_Delta;
         internal static bool s_InFixed;
         static float s_TimeScale = 1f;
 
         public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_Delta; } }
-        public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
         public static float time { get { return s_InFixed ? (float)s_FixedTime : (float)s_Time; } }
         public static float unscaledTime { get { return (float)s_Unscaled; } }
-        public static float fixedTime { get { return (float)s_FixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
         public static int frameCount { get; internal set; }
@@ -29,7 +26,6 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public enum SystemLanguage
     {
@@ -55,7 +51,6 @@ namespace UnityEngine
         }
         public static int targetFrameRate { get; set; } = -1;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static string identifier { get; set; } = "com.example.game";
         public static void Quit() { Engine.QuitRequested = true; }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
@@ -78,7 +73,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Out.WriteLine(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Console.Out.WriteLine(message == null ? "Null" : message.ToString()); }
         public static void LogError(object message) { Console.Error.WriteLine(message == null ? "Null" : message.ToString()); }
         public static void LogException(Exception exception)
         {
