@@ -91,6 +91,7 @@ public static class Program
             string fields = string.Join(", ", Members(type).Select(m => m.Name + "=" + Value(c, m)));
             Console.WriteLine("  " + type.Name + (fields.Length > 0 ? ": " + fields : ""));
             if (c is Text text) Console.WriteLine("    text: " + text.text);
+            if (c is RectTransform rect) Console.WriteLine("    sizeDelta: " + rect.sizeDelta);
         }
         foreach (Transform child in go.transform)
             Console.WriteLine("  child " + child.name + (child.gameObject.activeSelf ? "" : " (inactive)"));

@@ -21,6 +21,7 @@ public static class Scenes
             Debug.Log("no scene " + name);
             return;
         }
+        Debug.Log("scene " + name);
         // WTime is made here with the address set, before GameManager.Awake asks for it and before its Start asks the time.
         if (TimeUrl != null)
         {

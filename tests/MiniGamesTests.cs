@@ -8,12 +8,15 @@ using Xunit;
 
 public class MiniGamesTests
 {
-    // The living room's openers (the cat starts there).
-    static GameObject Room1(string name)
+    // The house's openers, placed the way the example's typed lines place furniture.
+    static GameObject Opener(string name)
     {
-        Map_xinshoucun_Manager.instance.changeScene(1);
-        Engine.Wait(0.5f);
-        return Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.Find(name).gameObject;
+        string[] lines = name == "游戏机" ? new[] { "add 游戏机 BoxCollider showUi_anim", "set 游戏机 showUi_anim.showUIPath MiNiGamePanel" }
+            : name == "转盘" ? new[] { "add 转盘 BoxCollider zhuanPan", "add 转盘/光" }
+            : new[] { "add 火箭 BoxCollider HuoJianOnBtn", "set 火箭 HuoJianOnBtn.showUIPath huojianPanel" };
+        foreach (string line in lines) Engine.Apply(null, line);
+        Engine.Step();
+        return Engine.Find(name);
     }
 
     static T Open<T>(string panel) where T : Component
@@ -43,7 +46,7 @@ public class MiniGamesTests
     {
         World.Reset();
         Avatar a = World.StartGame();
-        GameObject machine = Room1("游戏机");
+        GameObject machine = Opener("游戏机");
         a.sleep = 30;
         Engine.Tap(machine);
         Engine.Wait(1);
@@ -199,7 +202,7 @@ public class MiniGamesTests
         World.Reset();
         Avatar a = World.StartGame();
         a.oil = 12;
-        Engine.Tap(Room1("火箭"));
+        Engine.Tap(Opener("火箭"));
         Assert.Equal(7, a.oil);
         Assert.NotNull(Engine.Find("huojianPanel(Clone)"));
         Engine.Wait(4);
@@ -208,7 +211,7 @@ public class MiniGamesTests
         Assert.Equal(21f, Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.Find("球").localEulerAngles.z, 2);
 
         a.oil = 3;
-        Engine.Tap(Room1("火箭"));
+        Engine.Tap(Opener("火箭"));
         Engine.Step(2);
         Assert.Equal(3, a.oil);
         Assert.NotNull(Engine.Find("NoOilPanel(Clone)"));
@@ -223,7 +226,7 @@ public class MiniGamesTests
     {
         World.Reset();
         World.StartGame();
-        Engine.Tap(Room1("转盘"));
+        Engine.Tap(Opener("转盘"));
         Engine.Wait(1.5f);
         var panel = Engine.Find("zhuanpanPanel(Clone)");
         var zp = panel.GetComponentInChildren<XinYunDaZhuanPan>();
