@@ -18,8 +18,13 @@ public class UnLockItemPanel : uiPanelBase
 
     public void setCurSele(itemData item, Action action)
     {
-        icon.sprite = Resources.Load<Sprite>("item/" + item.iconID);
-        nameText.text = item.itemName;
+        show(item.iconID, item.itemName, action);
+    }
+
+    protected void show(string iconID, string itemName, Action action)
+    {
+        icon.sprite = Resources.Load<Sprite>("item/" + iconID);
+        nameText.text = itemName;
         EventInterface.AddOnEvent(okBtn, (tr) =>
         {
             Destroy(gameObject);

@@ -1,30 +1,12 @@
 using System;
-using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// 解锁装饰品面板：显示商品，确定后回调
 /// </summary>
-public class UnLockdecorateItemPanel : uiPanelBase
+public class UnLockdecorateItemPanel : UnLockItemPanel
 {
-    //商品图标
-    public Image icon;
-    //商品名字
-    public Text nameText;
-    //确定按钮
-    public Transform okBtn;
-    //关闭按钮
-    public Transform closeBtn;
-
     public void setCurSele(decorateitemData item, Action action)
     {
-        icon.sprite = Resources.Load<Sprite>("item/" + item.iconID);
-        nameText.text = item.itemName;
-        EventInterface.AddOnEvent(okBtn, (tr) =>
-        {
-            Destroy(gameObject);
-            action?.Invoke();
-        });
-        EventInterface.AddOnEvent(closeBtn, (tr) => { Destroy(gameObject); });
+        show(item.iconID, item.itemName, action);
     }
 }
