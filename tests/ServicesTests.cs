@@ -50,7 +50,8 @@ public class ServicesTests
         World.Reset();
         WTime w = WTime.GetInstance();
         w.timeURL = TimeServer.Start();
-        for (int i = 0; i < 300 && !w.islw; i++) { Engine.Step(); Thread.Sleep(10); }
+        var waited = System.Diagnostics.Stopwatch.StartNew();          // as long as WWW's request may take (10 s)
+        while (!w.islw && waited.Elapsed < TimeSpan.FromSeconds(12)) { Engine.Step(); Thread.Sleep(10); }
         Assert.True(w.islw);
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();          // Beijing fields read as +08:00
         Assert.InRange(w.curTime, now - 5, now + 5);
