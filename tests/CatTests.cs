@@ -30,16 +30,6 @@ public class CatTests
         avatar.eat = eat; avatar.shit = shit; avatar.healthy = healthy; avatar.sleep = sleep; avatar.happy = happy;
     }
 
-    // A piece of furniture at x: <name>/PlayerRoot is where the cat is put (a trigger box), root2 the toilet's other spot.
-    static GameObject Furniture(string name, OPName op, float x)
-    {
-        Add("add " + name + "/PlayerRoot OPSetBase BoxCollider", "add " + name + "/root2",
-            "set " + name + " Transform.localPosition " + x + ",1,0",
-            "set " + name + "/PlayerRoot BoxCollider.isTrigger true",
-            "set " + name + "/PlayerRoot OPSetBase.opName " + op);
-        return Engine.Find(name + "/PlayerRoot");
-    }
-
     static GameObject Ground() => Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.Find("地面").gameObject;
     static GameObject Bubble() => Engine.Find("Canvas/catUI/wantDoSomthing/root");
     static string Anim() => cat.GetComponent<AnimationCtrl>().getCurPlayName();
@@ -48,7 +38,6 @@ public class CatTests
     public void LowStatShowsItsNeedAndTheBubbleTapGoesToTheKitchenAndOpensTheFridge()
     {
         StartGame();
-        Add("add 冰箱 bingxiang", "add 冰箱/open", "add 冰箱/close", "add 冰箱/item", "set 冰箱 bingxiang.item @/冰箱/item");
         Add("add 饿 让猫变饥饿");
         Engine.Step(2);
 
@@ -89,13 +78,8 @@ public class CatTests
     public void TheToiletRunsToDoShitOverAndTheFlushClearsTheSmell()
     {
         StartGame();
-        GameObject seat = Furniture("马桶", OPName.拉屎, 2);
-        Add("add 马桶 openMaTong", "add 马桶/open", "add 马桶/close", "add 马桶/臭气",
-            "set 马桶 openMaTong.matonggaizi_open @/马桶/open", "set 马桶 openMaTong.matonggaizi_close @/马桶/close",
-            "set 马桶 openMaTong.PlayerRoot @/马桶/PlayerRoot", "set 马桶 openMaTong.shouqi @/马桶/臭气",
-            "set 马桶/臭气 GameObject.active false",
-            "add 冲水 choushuiSwitch BoxCollider Animator",
-            "add 提示/上马桶了", "set 提示/上马桶了 GameObject.active false",
+        GameObject seat = Engine.Find("马桶/PlayerRoot");
+        Add("add 提示/上马桶了", "set 提示/上马桶了 GameObject.active false",
             "add 提示/拉屎", "add 监控 监控打开", "set 监控 监控打开.mEvent 上马桶",
             "set 监控 监控打开.overOpens @/提示/上马桶了", "set 监控 监控打开.overCloses @/提示/拉屎");
         Add("add 想拉 让猫想拉屎");
@@ -118,17 +102,17 @@ public class CatTests
         Assert.Equal(MainState.Idel, ai.mainState);
         Assert.Equal(OPName.无, ai.curOPName);
         Assert.Same(Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform, cat.transform.parent);
-        Assert.True(Engine.Find("马桶/臭气").activeSelf);
+        Assert.True(Engine.Find("马桶/shouqi").activeSelf);
 
-        Engine.Tap(Engine.Find("冲水"));
-        Assert.False(Engine.Find("马桶/臭气").activeSelf);
+        Engine.Tap(Engine.Find("抽水"));
+        Assert.False(Engine.Find("马桶/shouqi").activeSelf);
     }
 
     [Fact]
     public void StopShitCancelsTheToilet()
     {
         StartGame();
-        GameObject seat = Furniture("马桶", OPName.拉屎, 2);
+        GameObject seat = Engine.Find("马桶/PlayerRoot");
         Stats(100, 10, 100, 100, 100);
         int lashi = 0;
         cat.GetComponent<OPContral>().LashiCB += () => lashi++;
@@ -146,12 +130,7 @@ public class CatTests
     public void ABathWithSoapBubblesMakesTheCatCleanAndLiftingItOutLeavesTheTub()
     {
         StartGame();
-        GameObject tub = Furniture("浴缸", OPName.洗澡, 2);
-        Add("add 出肥皂泡的地方 BoxCollider", "set 出肥皂泡的地方 BoxCollider.isTrigger true",
-            "set 出肥皂泡的地方 Transform.localPosition -2,2,10",
-            "add 肥皂 feizao BoxCollider", "set 肥皂 Transform.localPosition -4,2,10",
-            "add 肥皂/nor", "add 肥皂/drag", "add 泡泡根/泡泡层/泡泡", "set 泡泡根/泡泡层/泡泡 GameObject.active false",
-            "set 肥皂 feizao.norOBJ @/肥皂/nor", "set 肥皂 feizao.DrageObj @/肥皂/drag", "set 肥皂 feizao.effct @/泡泡根/泡泡层/泡泡");
+        GameObject tub = Engine.Find("浴缸/PlayerRoot");
         Add("add 脏 让猫变脏");
         OPContral op = cat.GetComponent<OPContral>();
         int inTub = 0, outTub = 0, clean = 0;
@@ -165,7 +144,7 @@ public class CatTests
         Assert.Equal("xizaoidle", Anim());
 
         Engine.Press(Engine.Find("肥皂"));
-        Engine.MoveTo(Engine.Find("出肥皂泡的地方"));
+        Engine.MoveTo(Engine.Find("浴缸/出肥皂泡的地方"));
         Engine.Wait(5);
         Engine.Release();
         Assert.Equal(100, avatar.healthy);
@@ -182,7 +161,9 @@ public class CatTests
     public void OnTheBedTheCatSleepsUntilRestedThenGetsUp()
     {
         StartGame();
-        GameObject bed = Furniture("床", OPName.沉睡, 2);
+        Map_xinshoucun_Manager.instance.changeScene(4);
+        Engine.Wait(1);
+        GameObject bed = Engine.Find("床/PlayerRoot");
         Stats(100, 100, 100, 96, 100);
         Engine.Drag(cat, bed);
         Assert.True(avatar.sleeping);
@@ -245,7 +226,7 @@ public class CatTests
     public void AScaredCatLeavesTheSofaAndRunsOff()
     {
         StartGame();
-        GameObject sofa = Furniture("沙发", OPName.客厅沙发, 2);
+        GameObject sofa = Engine.Find("客厅沙发/PlayerRoot");
         Engine.Drag(cat, sofa);
         Assert.Equal(MainState.OP, ai.mainState);
         Assert.Equal("tiaoyue", Anim());
