@@ -106,9 +106,7 @@ public class EntitiesTests
         GameObject room6 = Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ;
         Assert.Equal(21f, room6.transform.Find("球").localEulerAngles.z, 2);
 
-        Engine.Apply(null, "add home BoxCollider scene6GoHome");
-        Engine.Step(2);
-        Engine.Tap(Engine.Find("home"));
+        Engine.Tap(Engine.Find("回家"));
         Engine.Wait(3f);
         Assert.Equal(4, a.Cur_scene);
         Assert.Same(Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform, a.OBJ.transform.parent);

@@ -8,14 +8,11 @@ using Xunit;
 
 public class MiniGamesTests
 {
-    // The house's openers, placed the way the example's typed lines place furniture.
+    // The house's openers in the room where the cat plays (room 3), reached as the map reaches it.
     static GameObject Opener(string name)
     {
-        string[] lines = name == "游戏机" ? new[] { "add 游戏机 BoxCollider showUi_anim", "set 游戏机 showUi_anim.showUIPath MiNiGamePanel" }
-            : name == "转盘" ? new[] { "add 转盘 BoxCollider zhuanPan", "add 转盘/光" }
-            : new[] { "add 火箭 BoxCollider HuoJianOnBtn", "set 火箭 HuoJianOnBtn.showUIPath huojianPanel" };
-        foreach (string line in lines) Engine.Apply(null, line);
-        Engine.Step();
+        Map_xinshoucun_Manager.instance.changeScene(3);
+        Engine.Wait(1);
         return Engine.Find(name);
     }
 

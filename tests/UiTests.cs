@@ -8,21 +8,11 @@ using Xunit;
 
 public class UiTests
 {
-    // Scene content placed the way the example's typed lines place it; returns the first line's object.
-    static GameObject Put(params string[] lines)
+    // The room n as a user reaches it (the map's changeScene), its furniture as the room prefab holds it.
+    static void Room(int n)
     {
-        foreach (string line in lines) Engine.Apply(null, line);
-        Engine.Step(2);
-        return Engine.Find(lines[0].Split(' ')[1]);
-    }
-
-    // Furniture with "open"/"close" children that pass their taps on through boxClick.
-    static GameObject Cupboard(string name, string type, bool withItem = true)
-    {
-        var lines = new System.Collections.Generic.List<string> { "add " + name + " " + type,
-            "add " + name + "/open BoxCollider boxClick", "set " + name + "/open GameObject.active false", "add " + name + "/close BoxCollider boxClick" };
-        if (withItem) lines.AddRange(new[] { "add " + name + "/item", "set " + name + " " + type + ".item @/" + name + "/item" });
-        return Put(lines.ToArray());
+        Map_xinshoucun_Manager.instance.changeScene(n);
+        Engine.Wait(1);
     }
 
     static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
@@ -61,7 +51,7 @@ public class UiTests
         a.GetItenByID(20001, 1);                                              // a potion stays out of the food table
         a.localInventory.Add(new itemData { itemID = 10009, iconID = "10009", itemType = E_itemType.食物, itemCount = 1 });
         a.eat = 50;
-        Cupboard("冰箱", "bingxiang");
+        Room(2);
 
         Engine.Tap(Engine.Find("冰箱/close"));
         Engine.Step(2);
@@ -92,7 +82,6 @@ public class UiTests
     {
         World.Reset();
         World.StartGame();
-        Cupboard("药柜", "yaoGui");
         GameManager.GetInstance().isNewPlayerTip = true;
         Engine.Tap(Engine.Find("药柜/close"));
         Engine.Step(2);
@@ -125,16 +114,10 @@ public class UiTests
         World.Reset();
         World.StartGame();
         GameManager gm = GameManager.GetInstance();
-        Put("add 药店 BoxCollider showStoreUi_anim", "set 药店 showStoreUi_anim.storeShowEnum drink");
         Engine.Tap(Engine.Find("药店"));
         Assert.True(gm.storeOBJ == null);                                      // after the transition
         Engine.Wait(0.7f);
         Assert.Equal("drink", Page(gm.storeOBJ));
-        Close(gm.storeOBJ);
-
-        Put("add 衣服店 BoxCollider gotoStore");
-        Engine.Tap(Engine.Find("衣服店"));
-        Assert.Equal("clothes", Page(gm.storeOBJ));
         Close(gm.storeOBJ);
 
         Engine.Tap(Engine.Find("Canvas/uiManager/storeBtn"));                 // the UI's store button: gold
@@ -142,7 +125,12 @@ public class UiTests
         Assert.Equal("gold", Page(gm.storeOBJGold));
         Close(gm.storeOBJGold);
 
-        Cupboard("冰箱", "bingxiang");                                         // an empty fridge: its store button
+        Room(4);
+        Engine.Tap(Engine.Find("衣服店"));
+        Assert.Equal("clothes", Page(gm.storeOBJ));
+        Close(gm.storeOBJ);
+
+        Room(2);                                                                 // an empty fridge: its store button
         Engine.Tap(Engine.Find("冰箱/close"));
         Engine.Step(2);
         Assert.True(Panel().goStore.gameObject.activeSelf);
@@ -180,7 +168,7 @@ public class UiTests
         World.Reset();
         Avatar a = World.StartGame();
         ADManager.MakeReady(false, false);
-        Cupboard("微波炉", "weibolu", false);
+        Room(2);
         Engine.Tap(Engine.Find("微波炉/close"));
         Engine.Step();
         Engine.Tap(Engine.Find("微波炉/open"));
@@ -197,7 +185,7 @@ public class UiTests
         Assert.True(panel == null);
         Assert.True(Engine.Find("微波炉/close").activeSelf);
 
-        Cupboard("冰箱", "bingxiang");                                         // the eat panel's free button
+                                                                                 // the eat panel's free button
         Engine.Tap(Engine.Find("冰箱/close"));
         Engine.Step(2);
         Engine.Tap(Panel().mianfeiBtn);
@@ -213,7 +201,6 @@ public class UiTests
         World.Reset();
         Avatar a = World.StartGame();
         // timed: the camera's flash lasts 0.4 s, then the next photo and one exp
-        Put("add 相机 BoxCollider cameraClick", "add 相机/flash", "set 相机/flash GameObject.active false", "add 相机/p0", "add 相机/p1", "set 相机 cameraClick.photos @/相机/p0,@/相机/p1");
         Engine.Tap(Engine.Find("相机"));
         Assert.True(Engine.Find("相机/flash").activeSelf && Engine.Find("相机/p0").activeSelf);
         Engine.Wait(0.5f);
@@ -221,41 +208,37 @@ public class UiTests
         Assert.True(Engine.Find("相机/p1").activeSelf && !Engine.Find("相机/p0").activeSelf);
 
         // toggled: the lamp switches its light half a second after the tap, and back on the next tap
-        Put("add 台灯 BoxCollider Animator taiDengSwitch", "add 台灯/light", "set 台灯 taiDengSwitch.lightTr @/台灯/light", "set 台灯 taiDengSwitch._animator @/台灯");
         Engine.Tap(Engine.Find("台灯"));
-        Assert.True(Engine.Find("台灯/light").activeSelf);
+        Assert.False(Engine.Find("台灯/光").activeSelf);
         Engine.Wait(0.6f);
-        Assert.False(Engine.Find("台灯/light").activeSelf);
+        Assert.True(Engine.Find("台灯/光").activeSelf);
         Engine.Tap(Engine.Find("台灯"));
         Engine.Wait(0.6f);
-        Assert.True(Engine.Find("台灯/light").activeSelf);
+        Assert.False(Engine.Find("台灯/光").activeSelf);
 
         // dragged: the curtain follows the pointer down to its 2.16 limit and darkens the room
-        Put("add 窗帘 BoxCollider DragWind", "add 窗帘/a/布", "add 窗帘/暗 SpriteRenderer", "set 窗帘 DragWind.closeImage @/窗帘/暗", "add 下面", "set 下面 Transform.localPosition 0,-5,0");
-        Engine.Drag(Engine.Find("窗帘"), Engine.Find("下面"));
+        float top = Engine.Find("窗帘/杆/布").transform.position.y;
+        Engine.Drag(Engine.Find("窗帘"), Engine.Find("地面"));
         Engine.Wait(0.6f);
-        Assert.Equal(-2.16f, Engine.Find("窗帘/a/布").transform.position.y, 3);
+        Assert.Equal(top - 2.16f, Engine.Find("窗帘/杆/布").transform.position.y, 3);
         Assert.Equal(0.8f, Engine.Find("窗帘/暗").GetComponent<SpriteRenderer>().color.a, 3);
 
         // dragged: a piece of litter dropped on the bin, and a stain wiped, each clean once (干净值 +5)
-        Put("add 垃圾 allLajiManager", "add 垃圾/纸 BoxCollider laji", "add 垃圾/纸/nor", "add 垃圾/纸/drag", "add 垃圾/污渍 BoxCollider 擦去脏东西",
-            "add 垃圾桶 BoxCollider", "set 垃圾桶 Transform.localPosition 3,1,1");
         a.healthy = 50;
-        Engine.Drag(Engine.Find("垃圾/纸"), Engine.Find("垃圾桶"));
-        Assert.False(Engine.Find("垃圾/纸").activeSelf);
+        Engine.Drag(Engine.Find("垃圾/纸团"), Engine.Find("垃圾桶"));
+        Assert.False(Engine.Find("垃圾/纸团").activeSelf);
         Assert.Equal(55, a.healthy);
         Engine.Tap(Engine.Find("垃圾/污渍"));
         Assert.False(Engine.Find("垃圾/污渍").activeSelf);
         Assert.Equal(60, a.healthy);
 
         // panel-opening: the TV masks the room at once and opens its panel after 2 s
-        Put("add 电视 BoxCollider tvClick", "add 电视/effect");
         Engine.Tap(Engine.Find("电视"));
-        Assert.True(Engine.Find("电视/effect").activeSelf && GameManager.isUIShow);
+        Assert.True(Engine.Find("电视/雪花").activeSelf && GameManager.isUIShow);
         Assert.Null(Find<tvMusicImage>());
         Engine.Wait(2.1f);
         Assert.NotNull(Find<tvMusicImage>());
-        Assert.False(Engine.Find("电视/effect").activeSelf);
+        Assert.False(Engine.Find("电视/雪花").activeSelf);
     }
 
     [Fact]
@@ -263,23 +246,23 @@ public class UiTests
     {
         World.Reset();
         World.StartGame();
-        Cupboard("冰箱", "bingxiang");
-        Cupboard("衣柜", "yigui", false);
+        Room(2);
         Engine.Tap(Engine.Find("冰箱/close"));
         Engine.Step(2);
         GameObject panel = uiManager.instance.curOPOBJ;
         Assert.True(GameManager.isUIShow);
-        Engine.Tap(Engine.Find("衣柜/close"));                                // the flag stops room taps
-        yigui.instance.openDo();                                                 // and a second furniture panel is refused
-        Assert.False(Engine.Find("衣柜/open").activeSelf);
+        Engine.Tap(Engine.Find("微波炉/close"));                              // the flag stops room taps
+        Assert.False(Engine.Find("微波炉/open").activeSelf);
+        yaoGui.instance.openDo();                                                // and a second furniture panel is refused
+        Assert.False(Engine.Find("药柜/open").activeSelf);
 
         Engine.Tap(panel);                                                       // a tap beside the table closes both
         Assert.True(Engine.Find("冰箱/close").activeSelf);
         Engine.Wait(0.6f);
         Assert.True(panel == null && uiManager.instance.curOPOBJ == null);
         Assert.False(GameManager.isUIShow);
-        Engine.Tap(Engine.Find("衣柜/close"));
-        Assert.True(Engine.Find("衣柜/open").activeSelf);
+        Engine.Tap(Engine.Find("微波炉/close"));
+        Assert.True(Engine.Find("微波炉/open").activeSelf);
 
         GameObject room = Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ;
         GameManager.GetInstance().showStore(storeShowEnum.eat);
