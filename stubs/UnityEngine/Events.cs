@@ -9,7 +9,8 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    // One call wired in a scene or prefab: a public method of the target, with no argument or one given as text.
+    // One call wired in a scene or prefab: a public method of the target, with no argument or one given as text
+    // (parameters after it that have defaults take their defaults).
     [Serializable]
     public class PersistentCall
     {
@@ -32,8 +33,12 @@ namespace UnityEngine.Events
                 int args = pc.argument == null ? 0 : 1;
                 foreach (var m in pc.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
                 {
-                    if (m.Name != pc.methodName || m.GetParameters().Length != args) continue;
-                    m.Invoke(pc.target, args == 0 ? null : new[] { Convert.ChangeType(pc.argument, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
+                    var ps = m.GetParameters();
+                    if (m.Name != pc.methodName || ps.Length < args || (ps.Length > args && !ps[args].IsOptional)) continue;
+                    var values = new object[ps.Length];
+                    for (int i = 0; i < ps.Length; i++)
+                        values[i] = i < args ? Convert.ChangeType(pc.argument, ps[i].ParameterType, CultureInfo.InvariantCulture) : ps[i].DefaultValue;
+                    m.Invoke(pc.target, values);
                     break;
                 }
             }
