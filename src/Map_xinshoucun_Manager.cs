@@ -264,13 +264,14 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
         tar_sceneManager.transform.DOMoveX(tar_sceneManager.transform.position.x-_targetPosX, 0.2f).OnKill(() =>
         {
 
+            // 先记下当前房间：changeScene 放老鼠时按它找房间
+            avatar.Cur_scene = scene;
+
+
             sceneList[scene - 1].changeScene();
 
 
             avatar.OBJ.SetActive(true);
-
-
-            avatar.Cur_scene = scene;
 
 
             if (avatar.sleeping)

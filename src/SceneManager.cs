@@ -21,7 +21,7 @@ public class SceneManager : SceneManagerBase
     }
 
     /// <summary>
-    /// 把猫放到这个房间的出生点
+    /// 把猫放到这个房间的出生点，房间里跑出一只老鼠
     /// </summary>
     public void changeScene()
     {
@@ -32,6 +32,7 @@ public class SceneManager : SceneManagerBase
         }
         avatar.OBJ.transform.SetParent(sceneOBJ.transform, false);
         initCatPos();
+        GameManager.GetInstance().PutMouse();
     }
 
     /// <summary>

@@ -142,21 +142,35 @@ public class EntitiesTests
     }
 
     [Fact]
-    public void Mouse_RunsAcrossTheRoom_AndATapTurnsItRoundForExpOnce()
+    public void Mouse_RunsAcrossTheRoomOnTheFloor_ATapTurnsItForExpOnce_ARoomChangeBringsANewOne()
     {
         World.Reset();
         Avatar a = World.StartGame();
-        GameManager.GetInstance().PutMouse();
-        MouseCotl mouse = Object.FindObjectOfType<MouseCotl>();
+        MouseCotl mouse = Object.FindObjectOfType<MouseCotl>();   // the cat's arrival in room 1 put it
         Assert.Null(mouse.transform.parent);
         float x = mouse.transform.position.x;
-        Assert.Equal(7f, Mathf.Abs(x), 2);
-        Engine.Step(10);
-        Assert.True(Mathf.Abs(mouse.transform.position.x) < 7f);   // running into the room
+        Assert.InRange(Mathf.Abs(x), 4f, 7f);                      // from one edge at x = ±7
+        Engine.Wait(1f);
+        float x1 = mouse.transform.position.x;
+        Assert.True(Mathf.Abs(x1) < Mathf.Abs(x) - 1f);             // running into the room
+        Assert.Equal(0f, mouse.transform.position.y, 1);           // on the floor
 
         Engine.Tap(mouse.gameObject);
+        Engine.Wait(0.5f);
+        Assert.True(Mathf.Abs(mouse.transform.position.x) > Mathf.Abs(x1));   // turned back
         Engine.Tap(mouse.gameObject);
         Assert.Equal(2, a.exp);
+
+        Map_xinshoucun_Manager.instance.changeScene(2);
+        Engine.Wait(1f);
+        Assert.True(mouse == null);                                // gone with the room it ran in
+        MouseCotl next = Object.FindObjectOfType<MouseCotl>();
+        float roomX = Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform.position.x;
+        Assert.Equal(0f, next.transform.position.y, 1);
+        Assert.InRange(Mathf.Abs(next.transform.position.x - roomX), 4f, 7f);
+
+        Engine.Wait(10f);                                          // off the far end of the floor, and removed
+        Assert.True(next == null);
     }
 
     [Fact]
