@@ -65,12 +65,13 @@ public static class Program
         {
             case "tap": Engine.Tap(Find(words[1])); break;
             case "drag": Engine.Drag(Find(words[1]), Find(words[2])); break;
+            case "key": Engine.Key(Enum.Parse<KeyCode>(words[1]), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "wait": Engine.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "show": Show(words.Length > 1 ? Find(words[1]) : null); break;
             case "add":
             case "set": Engine.Apply(null, line); break;
             case "quit": return false;
-            default: Console.WriteLine("commands: tap, drag, wait, show, add, set, quit"); break;
+            default: Console.WriteLine("commands: tap, drag, key, wait, show, add, set, quit"); break;
         }
         return true;
     }
@@ -84,7 +85,7 @@ public static class Program
                 Console.WriteLine(root.name);
             return;
         }
-        Console.WriteLine(go.name + " active=" + go.activeSelf + " inHierarchy=" + go.activeInHierarchy + " position=" + go.transform.position);
+        Console.WriteLine(go.name + " active=" + go.activeSelf + " inHierarchy=" + go.activeInHierarchy + " position=" + go.transform.position + " rotation=" + go.transform.eulerAngles);
         foreach (Component c in go.GetComponents<Component>())
         {
             Type type = c.GetType();

@@ -145,11 +145,11 @@ namespace UnityHost
             Release();
         }
 
-        /// <summary>A key pressed for one frame and released the next.</summary>
-        public static void Key(KeyCode key)
+        /// <summary>A key held down while frames run for `seconds` (one frame at least) and released the next frame.</summary>
+        public static void Key(KeyCode key, float seconds = 0)
         {
             Input.SetKey(key, true);
-            Step();
+            if (seconds > 0) Wait(seconds); else Step();
             Input.SetKey(key, false);
             Step();
         }

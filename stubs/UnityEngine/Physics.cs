@@ -147,7 +147,7 @@ namespace UnityEngine
                 hitInfo = new RaycastHit { m_Collider = pc, point = p, distance = Vector3.Distance(ray.origin, p), normal = -ray.direction };
                 return true;
             }
-            var all = Cast(ray.origin, ray.direction, 0, maxDistance, layerMask);
+            var all = Cast(ray.origin, ray.direction, 0, maxDistance, layerMask, true);
             hitInfo = all.Count > 0 ? all[0] : default;
             return all.Count > 0;
         }
@@ -162,7 +162,7 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray) { return Cast(ray.origin, ray.direction, 0, Mathf.Infinity, -1).ToArray(); }
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
         {
-            var all = Cast(start, (end - start).normalized, 0, Vector3.Distance(start, end), -1);
+            var all = Cast(start, (end - start).normalized, 0, Vector3.Distance(start, end), -1, true);
             hitInfo = all.Count > 0 ? all[0] : default;
             return all.Count > 0;
         }
@@ -171,14 +171,16 @@ namespace UnityEngine
             return Cast(origin, direction.normalized, radius, maxDistance, -1).ToArray();
         }
 
-        // Hits of a ray (boxes grown by radius) against the 3D colliders, nearest first.
-        internal static List<RaycastHit> Cast(Vector3 o, Vector3 d, float radius, float maxDistance, int layerMask)
+        // Hits of a ray (boxes grown by radius) against the 3D colliders, nearest first. Raycast and Linecast
+        // (fromOutside) skip a collider that holds the start point, as Unity's do.
+        internal static List<RaycastHit> Cast(Vector3 o, Vector3 d, float radius, float maxDistance, int layerMask, bool fromOutside = false)
         {
             var hits = new List<RaycastHit>();
             foreach (var comp in Core.colliders)
             {
                 if (!(comp is Collider c) || !c.Live || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 c.WorldBox(out var min, out var max);
+                if (fromOutside && o.x >= min.x && o.x <= max.x && o.y >= min.y && o.y <= max.y && o.z >= min.z && o.z <= max.z) continue;
                 var grow = new Vector3(radius, radius, radius);
                 if (RayBox(o, d, min - grow, max + grow, out float t) && t <= maxDistance)
                     hits.Add(new RaycastHit { m_Collider = c, point = o + d * t, distance = t, normal = -d });
