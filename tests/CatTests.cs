@@ -14,6 +14,7 @@ public class CatTests
     static void StartGame()
     {
         World.Reset();
+        PlayerPrefs.SetInt("passNewPlayer", 1);        // an old player: the tutorial is over, the bubble answers taps
         avatar = World.StartGame();
         cat = avatar.OBJ;
         ai = cat.GetComponent<AI>();
