@@ -7,12 +7,11 @@ using Xunit;
 
 public class StoreTests
 {
-    static GameObject Fridge()
+    // The kitchen (room 2) with its fridge, reached by the map's button.
+    static void Kitchen()
     {
-        foreach (string line in new[] { "add 冰箱 bingxiang", "add 冰箱/open BoxCollider boxClick", "set 冰箱/open GameObject.active false",
-            "add 冰箱/close BoxCollider boxClick", "add 冰箱/item", "set 冰箱 bingxiang.item @/冰箱/item" }) Engine.Apply(null, line);
-        Engine.Step(2);
-        return Engine.Find("冰箱");
+        Engine.Tap(Engine.Find("Canvas/ui_right/map/2"));
+        Engine.Wait(1);
     }
 
     static void Tap(string path) { Engine.Tap(Engine.Find(path)); Engine.Step(2); }
@@ -30,7 +29,7 @@ public class StoreTests
     {
         World.Reset();
         Avatar a = World.StartGame();
-        Fridge();
+        Kitchen();
         Tap("冰箱/close");
         Tap("Canvas/uiManager/eatPanel(Clone)/table/goStore");
         Assert.Equal(3, Engine.Find("Canvas/uiManager/storePanel(Clone)/pages/eat").transform.childCount);
@@ -49,7 +48,7 @@ public class StoreTests
         World.Restart();
         a = World.StartGame();
         Assert.Equal(70, a.coin);
-        Fridge();
+        Kitchen();
         a.eat = 50;
         Tap("冰箱/close");
         Assert.True(Engine.Find("冰箱/item").activeSelf);
