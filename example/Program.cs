@@ -63,7 +63,9 @@ public static class Program
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (words[0])
         {
-            case "tap": Engine.Tap(Find(words[1])); break;
+            case "tap":
+                if (words.Length > 2) TapBeside(Find(words[1]), words[2]); else Engine.Tap(Find(words[1]));
+                break;
             case "drag": Engine.Drag(Find(words[1]), Find(words[2])); break;
             case "key": Engine.Key(Enum.Parse<KeyCode>(words[1]), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "wait": Engine.Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
@@ -74,6 +76,13 @@ public static class Program
             default: Console.WriteLine("commands: tap, drag, key, wait, show, add, set, quit"); break;
         }
         return true;
+    }
+
+    // A tap on the object at an offset "x,y,z" from its centre (a spot on a wide floor).
+    static void TapBeside(GameObject go, string offset)
+    {
+        float[] f = offset.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        Engine.TapAt(go, go.transform.position + new Vector3(f[0], f[1], f.Length > 2 ? f[2] : 0));
     }
 
     // Without a path: the scene's root objects. With one: its active state, components with their public fields, Text, children.
