@@ -8,7 +8,13 @@ public class ClickCold : MonoBehaviour {
         ColiderEvent.AddOnEvent(transform, Click, "onClick");
     }
 
+    bool isClick;
     private void Click(Transform tr) {
+        // A tap while the coin is already flying is ignored, so its coins are given once.
+        if (isClick) {
+            return;
+        }
+        isClick = true;
         tr.DOMove(targetPos, 1f).OnKill(() => {
             ((Avatar)GameManager.entityManager.Player).coin += 2;
             Destroy(this.gameObject);

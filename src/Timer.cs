@@ -40,8 +40,9 @@ public class Timer : Task
                 return;
             }
         }
-        catch
+        catch (System.Exception e)
         {
+            Debug.LogException(e);
             stop();
         }
     }

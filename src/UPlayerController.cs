@@ -357,6 +357,6 @@ public class UPlayerController : MonoBehaviour
 
     protected virtual bool IsGrounded()
     {
-        return this.characterController.collisionFlags == CollisionFlags.Below;
+        return (this.characterController.collisionFlags & CollisionFlags.Below) != 0;
     }
 }

@@ -1,7 +1,9 @@
 using System.Reflection;
 using LitJson;
 using UnityEngine.UI;
+using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using System;
 using UnityEngine.EventSystems;
@@ -66,7 +68,8 @@ public static partial class Util
 	//vector3转化成字符串
 	public static string Vector3ToString(Vector3 old)
 	{
-		string str = old.ToString();
+		// "R" writes each float in full, so reading it back gives the same numbers.
+		string str = old.ToString("R");
 		// Strips the surrounding parentheses, e.g. "(1.0, 2.0, 3.0)" becomes "1.0, 2.0, 3.0",
 		// which GetVector3Value can read back.
 		str = str.Substring(1, str.Length - 2);
@@ -167,10 +170,11 @@ public static partial class Util
 
 	/// <summary>
 	/// Value types come back as the same boxed value. Only public fields and public settable
-	/// properties are copied, and property failures are silently skipped. The type needs a
-	/// parameterless constructor.
+	/// properties are copied, and property failures are silently skipped; a list or dictionary
+	/// also gets its entries. The type needs a parameterless constructor. Each object of the
+	/// graph is copied once, so a back reference points at its copy.
 	/// </summary>
-	public static object CopyOjbect(object obj)
+	public static object CopyOjbect(object obj, ConditionalWeakTable<object, object> copies = null)
 	{//克隆
 		if (obj == null)//判断是否为空，为空直接返回null
 			return null;
@@ -185,13 +189,18 @@ public static partial class Util
 		//如果是引用类型的话 
 		else
 		{
+			if (copies == null)
+				copies = new ConditionalWeakTable<object, object>();
+			if (copies.TryGetValue(obj, out targetDeepCopyObj))
+				return targetDeepCopyObj;
 			targetDeepCopyObj = System.Activator.CreateInstance(targetType);//创建一个缺省的对象
+			copies.Add(obj, targetDeepCopyObj);
 
 			MemberInfo[] memberCollection = obj.GetType().GetMembers();//得到所有成员的信息
 			foreach (MemberInfo member in memberCollection)//遍历所有的成员信息
 			{
-				//如果是成员变量的话
-				if (member.MemberType == MemberTypes.Field)
+				//如果是成员变量的话 (a const is not the object's and can't be set)
+				if (member.MemberType == MemberTypes.Field && !((FieldInfo)member).IsLiteral)
 				{
 					var field = member as FieldInfo;
 					var fieldValue = field.GetValue(obj);
@@ -202,7 +211,7 @@ public static partial class Util
 					}
 					else
 					{
-						field.SetValue(targetDeepCopyObj, CopyOjbect(fieldValue));
+						field.SetValue(targetDeepCopyObj, CopyOjbect(fieldValue, copies));
 					}
 				}
 				//如果是属性的话
@@ -221,7 +230,7 @@ public static partial class Util
 							}
 							else
 							{
-								myProperty.SetValue(targetDeepCopyObj, CopyOjbect(propertyValue), null);
+								myProperty.SetValue(targetDeepCopyObj, CopyOjbect(propertyValue, copies), null);
 							}
 						}
 						catch (Exception)
@@ -229,6 +238,17 @@ public static partial class Util
 						}
 					}
 				}
+			}
+			// The entries, which an indexer property can't hand on.
+			if (obj is IList list)
+			{
+				foreach (object item in list)
+					((IList)targetDeepCopyObj).Add(item is ICloneable ? ((ICloneable)item).Clone() : CopyOjbect(item, copies));
+			}
+			else if (obj is IDictionary dictionary)
+			{
+				foreach (DictionaryEntry entry in dictionary)
+					((IDictionary)targetDeepCopyObj).Add(entry.Key, entry.Value is ICloneable ? ((ICloneable)entry.Value).Clone() : CopyOjbect(entry.Value, copies));
 			}
 		}
 		return targetDeepCopyObj;

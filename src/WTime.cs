@@ -18,6 +18,7 @@ public class WTime : MonoBehaviour
         return instance;
     }
     public int curTime;
+    int clockTimerID;
     void Start()
     {
         DontDestroyOnLoad(this.gameObject);
@@ -84,13 +85,14 @@ public class WTime : MonoBehaviour
         print(DateTimeOffset.Now.ToString());
 
 
-        timerManager.GetInstance().addTimer(1, 1, (timerID, userData) =>
+        // One per-second timer runs the clock; a later fetch only sets the time again.
+        if (clockTimerID == 0)
         {
-
-
-            curTime++;
-
-        });
+            clockTimerID = timerManager.GetInstance().addTimer(1, 1, (timerID, userData) =>
+            {
+                curTime++;
+            });
+        }
 
 
         if (cb == null)

@@ -58,16 +58,15 @@ public class XinYunDaZhuanPan : MonoBehaviour
 
     public void Click()
     {
-	    TDGManager.GetInstance().AddEvent("转盘运行一次");
-
         switch (CurrentState)
         {
             case State.WaitForRoll:
+	            TDGManager.GetInstance().AddEvent("转盘运行一次");
                 //获取总权值之和
                 var total = probabilities.Select(n => n.percentage).Sum();
                 int temppercentage = 0;
-                //创建一个百分比表
-                var dic = probabilities.ToDictionary(n =>
+                //创建一个百分比表 (a prize of 0 % has no range, and would repeat the key before it)
+                var dic = probabilities.Where(n => n.percentage > 0).ToDictionary(n =>
                 {
                     temppercentage += n.percentage;
                     return temppercentage;
@@ -98,6 +97,12 @@ public class XinYunDaZhuanPan : MonoBehaviour
                 // than v²/2a (the first frame turns the full v), so that half step is taken off.
                 var distanceStart = EndRollRound * 360 + result.startDegree - currentZ - rollSpeed / 2;
                 var distanceEnd = EndRollRound * 360 + result.endDegree - currentZ - rollSpeed / 2;
+                // A segment start already passed in the last turn is reached in the next one.
+                while (distanceStart <= 0)
+                {
+                    distanceStart += 360;
+                    distanceEnd += 360;
+                }
                 var StartAccelerate = (rollSpeed * rollSpeed) / 2 / distanceStart;
                 var EndAccelerate = (rollSpeed * rollSpeed) / 2 / distanceEnd;
                 rd = new System.Random();

@@ -89,8 +89,8 @@ public class feizao : MonoBehaviour {
 
     private void OnTriggerExit(Collider other)
     {
-        // Stops the bubbles when the soap leaves the zone during a bath.
-        if (other.name == "出肥皂泡的地方" && aI.curOPName == OPName.洗澡 && aI.mainState == MainState.OP)
+        // Stops the bubbles when the soap leaves the zone, also when the bath has ended meanwhile.
+        if (other.name == "出肥皂泡的地方")
         {
             timerManager.GetInstance().cancelTimer(transform, EffcetTimerID);
 

@@ -31,7 +31,7 @@ public class laji : baseLaJi {
     }
 
     void onBeginDrag(Transform tr) {
-        oldPOs = transform.position;
+        pressPos = transform.position;
         norTr.gameObject.SetActive(false);
         dragTr.gameObject.SetActive(true);
     }

@@ -23,11 +23,6 @@ public class move : MonoBehaviour
         palyerCamera = GameObject.Find("Main Camera-cat").GetComponent<Camera>();
         aI = GetComponent<AI>();
     }
-    void Update()
-    {
-        
-    }
-
     public void stop()
     {
         aI.changeMainState(MainState.Idel);
@@ -143,7 +138,7 @@ public class move : MonoBehaviour
         }
         else
         {
-            // Clearing the target before going idle stops the next FixedUpdate from starting
+            // Clearing the target before going idle stops the next Update from starting
             // another run.
             targetPosition = Vector3.zero;
             if (GameManager.Cur_scene != 6)
@@ -186,7 +181,8 @@ public class move : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
         }
     }
-    private void FixedUpdate()
+    // Runs each frame, as the pointer's down and up hold for one frame.
+    private void Update()
     {
         // While the cat is lifted (UP) or its controller is off, taps are ignored and the cat does
         // not move.
@@ -309,7 +305,7 @@ public class move : MonoBehaviour
                 }
 
 
-                // Unlike the tap path in FixedUpdate, this keeps the cat's current y and z as the
+                // Unlike the tap path in Update, this keeps the cat's current y and z as the
                 // target.
                 Vector3 tar = new Vector3(x, transform.position.y, transform.position.z);
                 SetTargetPosition(tar);

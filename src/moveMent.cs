@@ -47,10 +47,12 @@ public class moveMent : MonoBehaviour
         isDrag = false;
         animator.SetTrigger("idle");
 
-        // Only touches the components cached in Start, so it is skipped when init runs before
-        // Start.
+        // Toggles the components of the player now bound, and is skipped when init runs before
+        // Start, which gets them itself.
         if (isInit)
         {
+            controller = player.GetComponent<CharacterController>();
+            boxCollider = player.GetComponent<BoxCollider>();
             controller.enabled = true;
             boxCollider.enabled = false;
         }

@@ -61,6 +61,7 @@ public class xiaochuPanel : MonoBehaviour
     public int nowIndex = 0;//当前拖动格子坐标
     public int nowscore = 0;//当前分数
     public int hightscore = 0;//最高分
+    int paidScore = 0;//复活前已结算的分数
     public bool b1 = false, b2 = false, b3 = false;
     public GameObject xctx;
     public GameObject btns1root, btns2root;
@@ -113,6 +114,7 @@ public class xiaochuPanel : MonoBehaviour
         // of 0.
         hightscore = PlayerPrefs.GetInt(saveKey + "hightscore");
         nowscore = 0;
+        paidScore = 0;
         UpdateScoreUI();
         fangkuaiList = new List<List<int>>();
         //格子初始化
@@ -1148,8 +1150,9 @@ public class xiaochuPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Coin payout is the score divided by column 1 of line 6 of the reward table. Integer
-    /// division, so a score of 250 with a divisor of 100 pays 2. A divisor of 0 throws
+    /// Coin payout is the score not yet paid (all of it, or what was scored since a revive) divided
+    /// by column 1 of line 6 of the reward table. Integer division, so a score of 250 with a
+    /// divisor of 100 pays 2. A divisor of 0 throws
     /// DivideByZeroException, and a short or non-numeric line throws from the index or from
     /// int.Parse.
     /// </summary>
@@ -1162,7 +1165,7 @@ public class xiaochuPanel : MonoBehaviour
         //金币       农药       钢板
         int coin = int.Parse(cats[1]);
 
-        count = nowscore / coin;
+        count = (nowscore - paidScore) / coin;
         return count;
     }
     /// <summary>
@@ -1177,7 +1180,7 @@ public class xiaochuPanel : MonoBehaviour
         //金币       农药       钢板
         int oil = int.Parse(cats[2]);
 
-        count = nowscore / oil;
+        count = (nowscore - paidScore) / oil;
         return count;
     }
 
@@ -1185,7 +1188,7 @@ public class xiaochuPanel : MonoBehaviour
     public void Over()
     {
 
-        avatar.happy += nowscore / 10;
+        avatar.happy += (nowscore - paidScore) / 10;
 
         //游戏结束时广告复活
         try
@@ -1361,6 +1364,8 @@ public class xiaochuPanel : MonoBehaviour
     /// </summary>
     public void FuHuo()
     {
+        // The score so far was paid at the game over, so a later game over pays only the rest.
+        paidScore = nowscore;
         Time.timeScale = 1;
         pausePanel.SetActive(false);
         overPanel.SetActive(false);

@@ -187,11 +187,18 @@ public class CatTests
         Assert.InRange(cat.transform.position.x, 2.4f, 2.8f);
         Assert.Equal(MainState.Idel, ai.mainState);
 
+        // at a thousand frames a second, most frames have no fixed step; the tap is still taken
+        Engine.FrameTime = 0.001f;
+        try { Engine.TapAt(Ground(), new Vector3(-4, 0, 0)); }
+        finally { Engine.FrameTime = 1f / 30f; }
+        Engine.Wait(6);
+        Assert.InRange(cat.transform.position.x, -2.8f, -2.4f);
+
         Stats(100, 10, 100, 100, 100);
         Engine.Step();
-        Engine.TapAt(Ground(), new Vector3(-2, 0, 0));
+        Engine.TapAt(Ground(), new Vector3(2, 0, 0));
         Engine.Wait(2);
-        Assert.InRange(cat.transform.position.x, 2.4f, 2.8f);
+        Assert.InRange(cat.transform.position.x, -2.8f, -2.4f);
         Assert.Equal("noMove", Anim());
     }
 

@@ -128,7 +128,7 @@ public class CoreTests
         }
         finally { GameManager.encryption = false; }
 
-        Assert.Equal(new Vector3(1.5f, -2f, 3f), Util.GetVector3Value(Util.Vector3ToString(new Vector3(1.5f, -2f, 3f))));
+        Assert.Equal(new Vector3(1.25f, -2f, 0.333f), Util.GetVector3Value(Util.Vector3ToString(new Vector3(1.25f, -2f, 0.333f))));
         Assert.Equal("01:02:05", Util.GetStringTimeBy_sjc(3725));
         var rows = new List<Dictionary<string, string>> { new() { ["id"] = "1" }, new() { ["id"] = "2", ["n"] = "b" } };
         Assert.Equal("b", Util.GetListDictValue(rows, "id", "2")["n"]);
@@ -137,5 +137,12 @@ public class CoreTests
         var copy = (ITEM)Util.CopyOjbect(item);
         Assert.NotSame(item, copy);
         Assert.Equal(3, copy.itemCount);
+        var root = new Node { name = "root" };                          // a const, a list and a back reference
+        root.children.Add(new Node { name = "kid", parent = root });
+        var tree = (Node)Util.CopyOjbect(root);
+        Assert.Equal("kid", tree.children[0].name);
+        Assert.Same(tree, tree.children[0].parent);
     }
+
+    public class Node { public const int Kind = 1; public string name; public Node parent; public List<Node> children = new List<Node>(); }
 }

@@ -119,21 +119,29 @@ public class MiniGamesTests
     }
 
     [Fact]
-    public void BlockPuzzle_ReviveAfterTheAdClearsTheWholeBoard()
+    public void BlockPuzzle_ReviveAfterTheAdClearsTheWholeBoard_AndTheNextGameOverPaysTheRest()
     {
         World.Reset();
-        World.StartGame();
+        Avatar a = World.StartGame();
         var p = Open<xiaochuPanel>("xiaochuPanel");
         Checkerboard(p);
+        p.nowscore = 1234;
         ADManager.MakeReady(true, false);
         Engine.Drag(p.xcItems[0].gameObject, p.xcGrids[0].gameObject);
         Assert.True(p.btns2root.activeSelf);
 
         Engine.Tap(p.btns2root.transform.Find("fuhuoBtn").gameObject);
         Assert.Equal(0, Filled(p));
-        Assert.Equal(576, p.nowscore);
+        Assert.Equal(1234 + 576, p.nowscore);
         Assert.False(p.overPanel.activeSelf);
         Assert.False(p.isCanFuHuo);
+
+        // the next game over pays only what was scored since the revive
+        int coin = a.coin;
+        Checkerboard(p);
+        Engine.Drag(p.xcItems[0].gameObject, p.xcGrids[0].gameObject);
+        Assert.True(p.overPanel.activeSelf);
+        Assert.Equal(coin + 576 / int.Parse(Divisors(6)[1]), a.coin);
     }
 
     [Fact]
@@ -234,5 +242,14 @@ public class MiniGamesTests
         var seg = zp.probabilities.Single(s => s.rewardName == landed);
         float z = zp.turntable.transform.eulerAngles.z;
         Assert.InRange(z, seg.startDegree, seg.endDegree);
+
+        // with no extra turns (EndRollRound's default) it still stops, in the next turn when the segment is behind
+        zp.EndRollRound = 0;
+        zp.probabilities = new[] { zp.probabilities[0] };
+        landed = null;
+        Engine.Tap(panel.transform.Find("startBtn").gameObject);
+        for (int i = 0; i < 900 && landed == null; i++) Engine.Step();
+        Assert.Equal(zp.probabilities[0].rewardName, landed);
+        Assert.InRange(zp.turntable.transform.eulerAngles.z, zp.probabilities[0].startDegree, zp.probabilities[0].endDegree);
     }
 }

@@ -36,6 +36,15 @@ public class ServicesTests
     {
         World.Reset();
         SQLiteTT db = new GameObject("db").AddComponent<SQLiteTT>();
+        // SetValue to a value another name holds keeps that name's row; DeleteAll leaves a new file that keeps writes
+        db.AddData("a", 1, 1, "x");
+        db.AddData("b", 1, 1, "y");
+        db.SetValue("b", "x");
+        Assert.Equal(new List<string> { "a", "b" }, db.qure("SELECT name FROM OPINFO"));
+        db.DeleteAll();
+        db.AddData("c", 1, 1, "z");
+        Assert.Equal(new List<string> { "c" }, new GameObject("db2").AddComponent<SQLiteTT>().qure("SELECT name FROM OPINFO"));
+
         db.ExecuteNonQuery("CREATE TABLE t (a TEXT, b INTEGER)");   // Open() again on the open connection
         db.ExecuteNonQuery("INSERT INTO t (a, b) VALUES (NULL, 5)");
         Assert.Equal("5", db.getValue("t", "b", "5", "b"));         // INTEGER read with GetString
@@ -55,5 +64,13 @@ public class ServicesTests
         Assert.True(w.islw);
         long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();          // Beijing fields read as +08:00
         Assert.InRange(w.curTime, now - 5, now + 5);
+
+        // a second fetch sets the time again and the clock goes on at one second a second
+        bool again = false;
+        w.upDataTime(() => again = true);
+        while (!again && waited.Elapsed < TimeSpan.FromSeconds(24)) { Engine.Step(); Thread.Sleep(10); }
+        int fetched = w.curTime;
+        Engine.Wait(3);
+        Assert.InRange(w.curTime, fetched + 2, fetched + 4);
     }
 }

@@ -118,10 +118,17 @@ namespace SQLiter
 			// This is always the persistentDataPath file, even when DebugMode pointed the
 			// connection at a relative path.
 			string _db = Application.persistentDataPath + "/" + SQL_DB_NAME + ".db";
+			// The open connection is closed first, so the file and its WAL files are deleted
+			// whole, then opened again as a new database.
+			_connection.Close();
 			if (System.IO.File.Exists(_db))
 			{
 				System.IO.File.Delete(_db);
 			}
+			System.IO.File.Delete(_db + "-wal");
+			System.IO.File.Delete(_db + "-shm");
+			SQLiteInit();
+			createAllTableEndID("AllTableEndID");
 		}
 		public void deleTable(string tableName)
 		{
@@ -230,9 +237,9 @@ namespace SQLiter
 			{
 				AllOpInfo.Add(name, value);
 			}
-			// UPDATE changes only an existing row with this name. OR REPLACE settles a UNIQUE
-			// clash on value by deleting the other row that already holds it.
-			ExecuteNonQuery("UPDATE OR REPLACE OPINFO SET value='" + EscapeSql(value) + "' WHERE name='" + EscapeSql(name) + "'");
+			// UPDATE changes only an existing row with this name. OR IGNORE skips it on a UNIQUE
+			// clash on value, as AddData does, so the other row that already holds it stays.
+			ExecuteNonQuery("UPDATE OR IGNORE OPINFO SET value='" + EscapeSql(value) + "' WHERE name='" + EscapeSql(name) + "'");
 		}
 		/// <summary>
 		/// Reads only the in-memory cache, which only SetValue and AddData fill. A name not set
