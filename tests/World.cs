@@ -29,6 +29,8 @@ public static class World
     {
         Application.persistentDataPath = DataFolder;
         Scenes.TimeUrl = TimeServer.Start();
+        // The time server stand-in and WWW's requests run on the thread pool, which grows slowly while tests keep the CPU busy.
+        System.Threading.ThreadPool.SetMinThreads(32, 32);
         Engine.SceneBuilder = Scenes.Build;
         Engine.Reset();
         KBEngine.Event.clear();
