@@ -16,6 +16,9 @@ public static class World
 {
     public static string DataFolder;
 
+    // The time server stand-in and WWW's requests run on the thread pool, which grows slowly while tests keep the CPU busy.
+    static World() { System.Threading.ThreadPool.SetMinThreads(32, 32); }
+
     // A new machine: empty data folder, no objects, no leftovers of the last test in the game's statics.
     public static void Reset()
     {
@@ -29,8 +32,6 @@ public static class World
     {
         Application.persistentDataPath = DataFolder;
         Scenes.TimeUrl = TimeServer.Start();
-        // The time server stand-in and WWW's requests run on the thread pool, which grows slowly while tests keep the CPU busy.
-        System.Threading.ThreadPool.SetMinThreads(32, 32);
         Engine.SceneBuilder = Scenes.Build;
         Engine.Reset();
         KBEngine.Event.clear();
