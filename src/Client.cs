@@ -7,7 +7,6 @@ using UnityEngine;
 /// </summary>
 public class JsonData
 {
-    static Dictionary<string,int> dd;
     /// <summary>
     /// type must match a case label exactly, including case. Any other key still decrypts first and
     /// then returns null.
@@ -66,8 +65,6 @@ public class JsonData
 /// </summary>
 public class itemDataList : DataList<itemData>
 {
-    static Dictionary<string,int> de;
-
     /// <summary>
     /// Each field is matched by comparing its ToString() to value with ordinal, case-sensitive
     /// equality. An int 5 matches "5" but not "05". FindAll always returns a new list, which is

@@ -274,7 +274,7 @@ public class GameManager:MonoBehaviour
         {
             readXML.read(enks[i], true);
         }
-        SQLTableManager sQLTableManager = GetInstance<SQLTableManager>.Instance();
+        GetInstance<SQLTableManager>.Instance();
         if (PlayerPrefs.GetInt("passNewPlayer", 0) == 0)
         {
             GetInstance<SQLTableManager>.Instance().deleAllData();
@@ -406,7 +406,6 @@ public class GameManager:MonoBehaviour
         KBEngine.Event.processOutEvents();
     }
 
-    private static Timer.TimerCallback ix;
     public void showMask(int time)
     {
         GameObject go = Util.Load("panel/maskPanel", uiManager.instance.transform);

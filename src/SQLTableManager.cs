@@ -64,8 +64,6 @@ public class SQLTableManager : MonoBehaviour {
 	public string addNewDictInfoToTable(string PeopertityName , string partentDBID)
 	{
       
-		List<string> propertyValue = new List<string>();
-
 		Dictionary<string,string> propertyInfo = readXML.dict_types[PeopertityName];
 
 		List<string> propertyName = new List<string>();
