@@ -418,8 +418,7 @@ public class GameManager:MonoBehaviour
 
     public void ShowNewGet(string itemID, int itemType)
     {
-        var ishow = Util.Load("panel/GetNewItemPanel", uiManager.instance.transform).GetComponent<GetNewItemPanel>();
-        ishow.show(itemID, itemType);
+        Util.Load("panel/GetNewItemPanel", uiManager.instance.transform).GetComponent<GetNewItemPanel>().show(itemID, itemType);
     }
 
     /// <summary>

@@ -88,8 +88,7 @@ public class moveMent : MonoBehaviour
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
-        var a = Physics.Raycast(ray, out hit);
-        if (a)
+        if (Physics.Raycast(ray, out hit))
         {
             if(hit.collider.tag == "ground")
             {
