@@ -110,25 +110,12 @@ public class cameraC : MonoBehaviour
         if (target == null) return;
         ChangeCameraBehandPlayer();
         CameraFollowPlayer();
-        ChangeDirectionPlayerToCamera();
+        CameraZoom();
 
         //鼠标左键
         if (Input.GetButton("Fire1"))
         {
             // CheckGuiRaycastObjects always returns false, so UI clicks never stop the rotation.
-            if (CheckGuiRaycastObjects())
-                return;
-
-            isPressR_Mouse = true;
-        }
-        else
-        {
-            isPressR_Mouse = false;
-        }
-
-        //鼠标右键
-        if (Input.GetButton("Fire2"))
-        {
             if (CheckGuiRaycastObjects())
                 return;
 
@@ -139,8 +126,20 @@ public class cameraC : MonoBehaviour
             isPressL_Mouse = false;
         }
 
-        // Fire2 sets isPressL_Mouse; the field names are swapped relative to the buttons.
-        if (isPressL_Mouse)
+        //鼠标右键
+        if (Input.GetButton("Fire2"))
+        {
+            if (CheckGuiRaycastObjects())
+                return;
+
+            isPressR_Mouse = true;
+        }
+        else
+        {
+            isPressR_Mouse = false;
+        }
+
+        if (isPressR_Mouse)
         {
             CameraAroundPlayer();
         }
@@ -157,7 +156,7 @@ public class cameraC : MonoBehaviour
 
         // Wall correction runs a second time here, after any orbit or behind-player move this
         // frame.
-        aaaaaa();
+        CameraAvoidObstacles();
     }
 
 
@@ -209,16 +208,16 @@ public class cameraC : MonoBehaviour
 
 
     /// <summary>
-    /// 通过相机更改玩家方向
+    /// 滚轮拉近拉远相机
     /// </summary>
-    void ChangeDirectionPlayerToCamera()
+    void CameraZoom()
     {
         // One scroll unit changes the distance by 10, kept within mixdistance..maxdistance (0.5 to
         // 20 by default).
         desiredDistance -= Input.GetAxis("Mouse ScrollWheel") * 10f;
         desiredDistance = Mathf.Clamp(desiredDistance, mixdistance, maxdistance);
         correctedDistance = desiredDistance;
-        aaaaaa();
+        CameraAvoidObstacles();
     }
 
     /// <summary>
@@ -232,7 +231,7 @@ public class cameraC : MonoBehaviour
         Debug.Log("00");
     }
 
-    private void aaaaaa()
+    private void CameraAvoidObstacles()
     {
         RaycastHit hit;
         bool isColliderd = false;
