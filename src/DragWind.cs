@@ -11,7 +11,7 @@ public class DragWind : MonoBehaviour {
     private Vector3 m_TargetScreenVec;
     Vector3 oldPOs;
     Vector3 pressPos;
-    Vector3 oldPOs11;
+    Vector3 pressPoint;
     float OldY;
     public Sprite[] allSprite;
     public SpriteRenderer windowSp;
@@ -27,7 +27,7 @@ public class DragWind : MonoBehaviour {
         OldY = child.position.y;
     }
 
-    public void setCL( float posy) {
+    public void setCloseColor( float posy) {
         if (closeImage == null) {
             return;
         }
@@ -50,7 +50,7 @@ public class DragWind : MonoBehaviour {
 
     void onBeginDrag(Transform tr) {
         oldPOs = child.position;
-        oldPOs11 = Util.GetWorldPoint(child);
+        pressPoint = Util.GetWorldPoint(child);
     }
     void onEndDrag(Transform tr) {
         Util.DoEvent(GameManager.entityManager.Player as Avatar, eventname.操作窗户, 1);
@@ -61,7 +61,7 @@ public class DragWind : MonoBehaviour {
         Vector3 worldPos = Util.GetWorldPoint(child);
         // The drag is measured against the pointer position when the drag began, not per frame, so
         // no error builds up.
-        Vector3 pos = oldPOs11 - worldPos;
+        Vector3 pos = pressPoint - worldPos;
         float y = oldPOs.y - pos.y;
         // Keeps y between OldY - 2.16 and OldY.
         if(y >OldY) {
@@ -69,7 +69,7 @@ public class DragWind : MonoBehaviour {
         }else if(y < OldY - 2.16f) {
             y = OldY - 2.16f;
         }
-        setCL(y);
+        setCloseColor(y);
         child.position = new Vector3(child.position.x,y,child.position.z);
     }
 }

@@ -81,9 +81,9 @@ public class GameManager:MonoBehaviour
         if(mouse==null)
         {
             mouse = Util.Load("panel/老鼠", Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform);
-            int a = UnityEngine.Random.Range(0, 2);
+            int side = UnityEngine.Random.Range(0, 2);
 
-            if (a == 0)
+            if (side == 0)
             {
                 mouse.transform.localPosition = new Vector3(7, mouse.transform.localPosition.y, mouse.transform.localPosition.z);
                 mouse.GetComponent<MouseCotl>().init(0);

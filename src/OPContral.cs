@@ -131,14 +131,14 @@ public class OPContral : MonoBehaviour {
 
         // Half the time the cat squats with one of two animations; otherwise it is reparented to
         // root2 for the "saniao" animation. Each choice has its own timer length.
-        int cnt = Random.Range(0, 2);
+        int pose = Random.Range(0, 2);
 
-        if (cnt == 1)
+        if (pose == 1)
         {
             //蹲拉
-            int cnt1 = Random.Range(0, 2);
+            int squatAnim = Random.Range(0, 2);
 
-            if (cnt1 == 0)
+            if (squatAnim == 0)
             {
                 timeID = timerManager.GetInstance().addTimer(transform, 12.1f, DoShitOver);
                 //拉屎动画

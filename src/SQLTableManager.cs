@@ -43,17 +43,17 @@ public class SQLTableManager : MonoBehaviour {
 		//添加属性 ,依次序添加，所以存在“ID”
 		List<string> propertyValue = new List<string>();
 		List<string> propertyName = new List<string>();
-		List<Properity> ppp = readXML.EntitysProperityList[entityName][true];
+		List<Properity> savedProperities = readXML.EntitysProperityList[entityName][true];
 		// Takes the next id before insertion, so the counter advances even if the insert fails.
 		int addnewID = addIndex("entity_"+entityName );
-		for(int i =0; i<ppp.Count ;i++)
+		for(int i =0; i<savedProperities.Count ;i++)
 		{
-			propertyName.Add(ppp[i].name);
-			if(ppp[i].name == "id")
+			propertyName.Add(savedProperities[i].name);
+			if(savedProperities[i].name == "id")
 			{
 				propertyValue.Add(addnewID+string.Empty);
 			}
-			else{propertyValue.Add(ppp[i].Default);}
+			else{propertyValue.Add(savedProperities[i].Default);}
 		}
 
 		SQLiteTT.Instance.insertOrReplaceChild("entity_"+entityName,propertyName,  propertyValue);

@@ -29,16 +29,16 @@ public class fantuxingPanel : MonoBehaviour
     /// </summary>
     void Init()
     {
-        List<int> lt = new List<int>();
+        List<int> pairIndexes = new List<int>();
         for (int i = 0; i < items.Length; i++)
         {
-            lt.Add(i / 2 + 1);
+            pairIndexes.Add(i / 2 + 1);
         }
         for (int i = 0; i < items.Length; i++)
         {
-            int r = Random.Range(0, lt.Count);
-            items[i].Init(lt[r]);
-            lt.RemoveAt(r);
+            int r = Random.Range(0, pairIndexes.Count);
+            items[i].Init(pairIndexes[r]);
+            pairIndexes.RemoveAt(r);
         }
         firstItem = null;
         overPanel.SetActive(false);
