@@ -28,7 +28,6 @@ public class readItemData : MonoBehaviour {
 	static void  newRead()
 	{
 		
-		Dictionary<string, string> newData  = new Dictionary<string, string>();
 		TextAsset text = Resources.Load("Data/itemData") as TextAsset;
 		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text );
 		int sveIndex = 0;

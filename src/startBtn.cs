@@ -9,7 +9,6 @@ public class startBtn : MonoBehaviour
     public Transform ExitBtn;
     public Transform ggPanel;
     public Transform oKBtn;
-    static EventInterface.callBC ec;
 
     // Start is called before the first frame update
     void Start()
