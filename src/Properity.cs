@@ -50,8 +50,7 @@ public class ProperityList
     {
         get
         {
-            Properity p = listScores.Find(x => x.name == Name);
-            return p;
+            return listScores.Find(x => x.name == Name);
         }
     }
 

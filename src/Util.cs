@@ -55,8 +55,7 @@ public static partial class Util
 	//得到Vector3类型数据
 	public static Vector3 GetVector3Value(string old)
 	{
-		Vector3 re;
-		re = new Vector3();
+		Vector3 re = new Vector3();
 		// Expects at least three comma-separated numbers, as in "1,2,3". Fewer parts throw and
 		// extra parts are ignored.
 		string[] vec3 = old.Split(',');

@@ -76,8 +76,7 @@ public class laji : baseLaJi {
         }
     }
     void onDrag(Transform tr) {
-        Vector3 worldPos = Util.GetScreenPoint(transform, camera);
-        transform.position = worldPos;
+        transform.position = Util.GetScreenPoint(transform, camera);
     }
     bool isInit;
     private void OnCollisionEnter(Collision collision) {

@@ -48,9 +48,7 @@ public class otherInfo : MonoBehaviour
 
 
 
-        string lang = string.Empty;
-
-        lang = GameManager.CurLanguage;
+        string lang = GameManager.CurLanguage;
 
 
 

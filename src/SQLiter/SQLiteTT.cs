@@ -253,8 +253,7 @@ namespace SQLiter
 			}
 			else
 			{
-				string _value = "-1";
-				return _value;
+				return "-1";
 			}
 		}
 		public string getValue(string TableName, string mainKey, string mainKeyValue, string sechName)
