@@ -172,10 +172,10 @@ public class MonoTimer : MonoBehaviour
             List<int> keyList = new List<int>(timer.Keys);
             for (int i = 0; i < keyList.Count; i++)
             {
-                int b = timer[keyList[i]].upData();
-                if (b != 0)
+                int finishedID = timer[keyList[i]].upData();
+                if (finishedID != 0)
                 {
-                    deleTimerID.Add(b);
+                    deleTimerID.Add(finishedID);
                 }
             }
             for (int k = 0; k < deleTimerID.Count; k++)

@@ -70,15 +70,15 @@ public class wantDoSomthing : MonoBehaviour
         {
             case Needs.饥饿:
 
-                // For hunger the fridge opens through cb, right away when already in scene 2,
+                // For hunger openFridge runs right away when already in scene 2,
                 // otherwise after the scene change.
                 if(GameManager.Cur_scene != 2)
                 {
-                    Map_xinshoucun_Manager.instance.changeScene(2, 0, cb);
+                    Map_xinshoucun_Manager.instance.changeScene(2, 0, openFridge);
                 }
                 else
                 {
-                    cb();
+                    openFridge();
                 }
                 
                 break;
@@ -102,7 +102,7 @@ public class wantDoSomthing : MonoBehaviour
         }
     }
 
-    void cb()
+    void openFridge()
     {
         bingxiang.instance.openDo();
     }
@@ -234,14 +234,14 @@ public class wantDoSomthing : MonoBehaviour
                 {
                     player.GetComponent<AnimationCtrl>().showAnim("idle_kun");
                 }
-                timerID = timerManager.GetInstance().addTimer(transform, 8, show);
+                timerID = timerManager.GetInstance().addTimer(transform, 8, endCooldown);
                 break;
             case Needs.要拉屎:
                 if(curAniName != "待机-想拉粑粑")
                 {
                     player.GetComponent<AnimationCtrl>().showAnim("idle_lashi");
                 }
-                timerID = timerManager.GetInstance().addTimer(transform, 3, show);
+                timerID = timerManager.GetInstance().addTimer(transform, 3, endCooldown);
                 break;
             case Needs.饥饿:
                 if(curAniName != "待机饿")
@@ -249,14 +249,14 @@ public class wantDoSomthing : MonoBehaviour
                     player.GetComponent<AnimationCtrl>().showAnim("idle_er");
                 }
                 
-                timerID = timerManager.GetInstance().addTimer(transform, 3, show);
+                timerID = timerManager.GetInstance().addTimer(transform, 3, endCooldown);
                 break;
             case Needs.玩游戏:
                 if (curAniName != "无聊")
                 {
                     player.GetComponent<AnimationCtrl>().showAnim("idle_wuliao");
                 }
-                timerID = timerManager.GetInstance().addTimer(transform, 3, show);
+                timerID = timerManager.GetInstance().addTimer(transform, 3, endCooldown);
                 break;
 
 
@@ -267,7 +267,7 @@ public class wantDoSomthing : MonoBehaviour
     /// Ending the cooldown also hides tracking. The bubble stays active but stops following the
     /// cat.
     /// </summary>
-    private void show(int _timerID, object[] args)
+    private void endCooldown(int _timerID, object[] args)
     {
         timerID = 0;
         isShow = false;

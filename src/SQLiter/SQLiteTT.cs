@@ -258,7 +258,7 @@ namespace SQLiter
 		}
 		public string getValue(string TableName, string mainKey, string mainKeyValue, string sechName)
 		{
-			string euip = "-1";
+			string value = "-1";
 			_connection.Open();
 			// Only mainKeyValue is escaped. TableName, mainKey and sechName go into the SQL as
 			// given, so they must be plain identifiers.
@@ -272,7 +272,7 @@ namespace SQLiter
 			// Only the first matching row is read. With no match the result stays "-1".
 			if (_reader.Read())
 			{
-				euip = _reader.GetString(0);
+				value = _reader.GetString(0);
 			}
 			else if (DebugMode)
 			{
@@ -280,10 +280,10 @@ namespace SQLiter
 			}
 			if (DebugMode)
 			{
-				print(euip);
+				print(value);
 			}
 			_reader.Close();
-			return euip;
+			return value;
 		}
 		// 入库
 		public void AddData(string name, int level, int scene, string value)
