@@ -7,7 +7,7 @@ public class 让猫变脏 : MonoBehaviour {
         Avatar avatar = (Avatar)GameManager.entityManager.Player;
 
         // Sets a fixed set of needs for this tutorial step: health 10, everything else high.
-        avatar.shit = 100;
+        avatar.shit = catProperity.maxValue;
         avatar.happy = 80;
         avatar.healthy = 10;
         avatar.eat = 80;
