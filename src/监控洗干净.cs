@@ -9,13 +9,13 @@ public class 监控洗干净 : newPBase {
     {
         avatar = (Avatar)GameManager.entityManager.Player;
 
-        avatar.OBJ.GetComponent<catProperity>().batheOverCB += LashiOver;
+        avatar.OBJ.GetComponent<catProperity>().batheOverCB += BatheOver;
     }
 
-    void LashiOver()
+    void BatheOver()
     {
         // Unsubscribes before opening, so the step fires once.
-        avatar.OBJ.GetComponent<catProperity>().batheOverCB -= LashiOver;
+        avatar.OBJ.GetComponent<catProperity>().batheOverCB -= BatheOver;
         OnOpen();
     }
     void Update()
