@@ -27,10 +27,9 @@ public class readdecorateItemData : MonoBehaviour {
     static void  newRead()
 	{
 		
-		Dictionary<string, string> newData  = new Dictionary<string, string>();
 		TextAsset text = Resources.Load("Data/decorateData") as TextAsset;
 		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text );
-		int sveIndex = 0;
+		int propertyIndex = 0;
 		int typeIndex = 0;//其他类型
 		int startIndex = 0;
 		int breakIndex = 0;
@@ -43,7 +42,7 @@ public class readdecorateItemData : MonoBehaviour {
 				switch (jsonDate[i][j].ToString())
 				{
 				case "TYPE": typeIndex = i; continue;
-				case "PROPERITY": sveIndex = i; continue;
+				case "PROPERITY": propertyIndex = i; continue;
 				case "START":startIndex = i; breakIndex =j; continue;
 				}
 				if(breakIndex!=0 && j> breakIndex)
@@ -60,16 +59,16 @@ public class readdecorateItemData : MonoBehaviour {
 		breakIndex ++;
 		for(int i =startIndex; i< jsonDate.Count ; i++)
 		{
-			decorateitemData thetemp = new decorateitemData();
+			decorateitemData item = new decorateitemData();
 			for(int j =breakIndex; j<jsonDate[i].Count ; j++)
 			{
 				System.Type type = System.Type.GetType("decorateitemData");
 				// Each PROPERITY header must match a Set_ method on decorateitemData; an unknown
 				// header gives null and the Invoke throws.
-				System.Reflection.MethodInfo setMethod = type.GetMethod("Set_"+jsonDate[sveIndex][j].ToString());
-				setMethod.Invoke(thetemp,new object[]{jsonDate[i][j].ToString()});
+				System.Reflection.MethodInfo setMethod = type.GetMethod("Set_"+jsonDate[propertyIndex][j].ToString());
+				setMethod.Invoke(item,new object[]{jsonDate[i][j].ToString()});
 			}
-			itemDataList.Add(thetemp);
+			itemDataList.Add(item);
 		}
 	}      
 
