@@ -16,9 +16,8 @@ public class opBase : uiPanelBase
         // Stores the starting height so heid can slide the table back.
         oldYPos = table.localPosition.y;
         print(Screen.height);
-        float yy = -220;
         // Slides the table to y = -220 over 0.5 s, then fills it.
-        table.DOLocalMoveY(yy, 0.5f);
+        table.DOLocalMoveY(-220, 0.5f);
         initTable();
     }
 
