@@ -91,7 +91,7 @@ public static partial class Util
 			// scales exp.
 			if (avatar.level >= 4 || !isNorAdd(eventIndex))
 			{
-				float exBase = (float)pro * 0.01f * (float)avatar.getCru_Level_MaxExpValue()*0.8f;//基础值
+				float exBase = pro * 0.01f * avatar.getCru_Level_MaxExpValue()*0.8f;//基础值
 				MonoBehaviour.print(pro);
 				MonoBehaviour.print(exBase);
 				MonoBehaviour.print(avatar.getCru_Level_MaxExpValue());
