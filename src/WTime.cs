@@ -95,16 +95,11 @@ public class WTime : MonoBehaviour
         }
 
 
-        if (cb == null)
-        { }
-        else
+        if (cb != null)
         {
 
             cb();
         }
         cb = null;
-    }
-    public WTime()
-    {
     }
 }
