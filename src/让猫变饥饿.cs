@@ -6,7 +6,7 @@ public class 让猫变饥饿 : MonoBehaviour {
 	void Start () {
         Avatar avatar = (Avatar)GameManager.entityManager.Player;
 
-        avatar.shit = 100;
+        avatar.shit = catProperity.maxValue;
         avatar.happy = 80;
         avatar.healthy = 80;
         // Sets eat to 39 and keeps the other needs high, so the cat shows as hungry.
