@@ -174,11 +174,6 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
         // 目标场景是否存在
 
 
-        GameObject tar_sceneManager = null;
-
-
-
-        GameObject Cur_sceneOBJ = null;
 
 
 
@@ -186,21 +181,24 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
 
 
 
-        tar_sceneManager = sceneList[scene - 1]?.sceneOBJ;
+
+
+
+        GameObject tar_sceneOBJ = sceneList[scene - 1]?.sceneOBJ;
 
 
         print(avatar.Cur_scene - 1);
 
-        Cur_sceneOBJ = sceneList[avatar.Cur_scene - 1].sceneOBJ;
+        GameObject Cur_sceneOBJ = sceneList[avatar.Cur_scene - 1].sceneOBJ;
 
 
-        if (tar_sceneManager==null)
+        if (tar_sceneOBJ==null)
         {
 
 
             GameObject OBJ = GameManager.entityManager.createLocalEntity("SceneManager", new Dictionary<string, object>());
 
-            tar_sceneManager = OBJ.GetComponent<SceneManager>().initScene(scene);
+            tar_sceneOBJ = OBJ.GetComponent<SceneManager>().initScene(scene);
           
             sceneList[scene - 1] = OBJ.GetComponent<SceneManager>();
 
@@ -209,7 +207,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
   
 
 
-        tar_sceneManager.gameObject.SetActive(true);
+        tar_sceneOBJ.SetActive(true);
 
 
 
@@ -225,7 +223,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
             {
 
 
-                tar_sceneManager.transform.position = new Vector3(_targetPosX,0,tar_sceneManager.transform.position.z);
+                tar_sceneOBJ.transform.position = new Vector3(_targetPosX,0,tar_sceneOBJ.transform.position.z);
 
             }   else
             {
@@ -233,7 +231,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
                 _targetPosX *= -1;
 
 
-                tar_sceneManager.transform.position = new Vector3(_targetPosX, 0, tar_sceneManager.transform.position.z);
+                tar_sceneOBJ.transform.position = new Vector3(_targetPosX, 0, tar_sceneOBJ.transform.position.z);
 
 
 
@@ -251,7 +249,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
             }
 
 
-            tar_sceneManager.transform.position = new Vector3(_targetPosX, 0, tar_sceneManager.transform.position.z);
+            tar_sceneOBJ.transform.position = new Vector3(_targetPosX, 0, tar_sceneOBJ.transform.position.z);
 
 
         }
@@ -261,7 +259,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
         GameManager.Cur_scene = scene;
 
 
-        tar_sceneManager.transform.DOMoveX(tar_sceneManager.transform.position.x-_targetPosX, 0.2f).OnKill(() =>
+        tar_sceneOBJ.transform.DOMoveX(tar_sceneOBJ.transform.position.x-_targetPosX, 0.2f).OnKill(() =>
         {
 
             // 先记下当前房间：changeScene 放老鼠时按它找房间
@@ -334,7 +332,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
 
 
 
-            Cur_sceneOBJ.gameObject.SetActive(false);
+            Cur_sceneOBJ.SetActive(false);
 
             action?.Invoke() ;
 
@@ -361,7 +359,7 @@ public class Map_xinshoucun_Manager : MonoBehaviour  {
 
         GameObject qiu = sceneList[5]?.sceneOBJ;
 
-        qiu.transform.Find("球").transform.localRotation =  Quaternion.Euler(0,0,21);
+        qiu.transform.Find("球").localRotation =  Quaternion.Euler(0,0,21);
 
 
     }
