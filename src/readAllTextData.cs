@@ -31,8 +31,7 @@ public class readAllTextData : MonoBehaviour {
 
   public static string getInfo(int gameID)
   {
-    string curContury = string.Empty;
-    curContury = GameManager.CurLanguage;
+    string curContury = GameManager.CurLanguage;
     
     // Keys are stored as strings, so the int id is turned into a string before lookup; a missing
     // id or language yields an empty string.

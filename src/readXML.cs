@@ -178,10 +178,10 @@ using SQLiter;
 			List<string>  allTable = SQLiteTT.Instance.qure("select name from sqlite_master where type='table' order by name",1);
 			if(allTable.Contains(tableName))
 			{
-				List<string>   autherTableName = SQLiteTT.Instance.qure("PRAGMA table_info([" +tableName+ "])",2);
+				List<string>   tableColumns = SQLiteTT.Instance.qure("PRAGMA table_info([" +tableName+ "])",2);
 				// Column names must match in the same order; a reordering alone also triggers a
 				// rebuild.
-				if(isLikeList(autherTableName, table_propet ))
+				if(isLikeList(tableColumns, table_propet ))
 				{
 					return;
 				}
@@ -190,7 +190,7 @@ using SQLiter;
 				{
 					propertyName.Add(p.name);
 				}
-				propertyName = getLikeList(autherTableName, propertyName);
+				propertyName = getLikeList(tableColumns, propertyName);
                 StringBuilder likeList = new StringBuilder();
                 foreach(string s in propertyName)
 				{
@@ -349,7 +349,7 @@ using SQLiter;
 		//将saveTable 的所有 itemID 加入 type
 		public static Dictionary<string,string> AddITEMType()
 		{
-			Dictionary<string,string> talkmanItemDict = new Dictionary<string, string>(); 
+			Dictionary<string,string> itemTypeDict = new Dictionary<string, string>(); 
 
 			TextAsset text = Resources.Load("Data/itemData") as TextAsset ;
 			LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text);
@@ -357,7 +357,7 @@ using SQLiter;
 			int typeIndex = 0;//其他类型
 			int startIndex = 0;
 			int breakIndex = 0;
-			int skinIndex = 0;
+			int properityIndex = 0;
 			for(int i =0; i< jsonDate.Count ; i++)
 			{
 				for(int j =0; j< jsonDate[i].Count ; j++)
@@ -366,7 +366,7 @@ using SQLiter;
 					{
 					case "TYPE": typeIndex = i; continue;
 					case "SAVE": sveIndex = i; continue;
-					case "PROPERITY": skinIndex =i;continue;
+					case "PROPERITY": properityIndex =i;continue;
 					case "START":startIndex = i; breakIndex =j; continue;
 					}
 					if(breakIndex!=0 && j> breakIndex)
@@ -390,12 +390,12 @@ using SQLiter;
 				{
 					if(jsonDate[sveIndex][j].ToString() == "1" )//如果是要存储的 道具
 					{
-						talkmanItemDict.Add(jsonDate[skinIndex][j].ToString(),jsonDate[typeIndex][j].ToString());
+						itemTypeDict.Add(jsonDate[properityIndex][j].ToString(),jsonDate[typeIndex][j].ToString());
 					}
 				}
 				break;
 			}
-			return talkmanItemDict;
+			return itemTypeDict;
 		}
 
 		#endregion
