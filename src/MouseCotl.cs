@@ -7,7 +7,7 @@ public class MouseCotl :MonoBehaviour {
     CharacterController controller;
     Vector3 dir = new Vector3(-1, 0, 0);
     float speed = 2;
-    int fl = 0;
+    int angleY = 0;
     bool addExp;
 
     void Start()
@@ -25,8 +25,8 @@ public class MouseCotl :MonoBehaviour {
     /// <param name="i"></param>
     public void init(int i)
     {
-        fl = i;
-        if (fl == 0)
+        angleY = i;
+        if (angleY == 0)
         {
             dir = new Vector3(-1, 0, 0);
         }
@@ -34,8 +34,8 @@ public class MouseCotl :MonoBehaviour {
         {
             dir = new Vector3(1, 0, 0);
         }
-        // fl is used directly as the Y angle, so the value passed in should be 0 or 180.
-        transform.localRotation = Quaternion.Euler(0, fl, 0);
+        // The value passed in is used directly as the Y angle, so it should be 0 or 180.
+        transform.localRotation = Quaternion.Euler(0, angleY, 0);
     }
 
     public void Click()
@@ -48,15 +48,15 @@ public class MouseCotl :MonoBehaviour {
         {
             dir = new Vector3(-1, 0, 0);
         }
-        if (fl == 0)
+        if (angleY == 0)
         {
-            fl = 180;
+            angleY = 180;
         }
         else
         {
-            fl = 0;
+            angleY = 0;
         }
-        transform.localRotation = Quaternion.Euler(0, fl, 0);
+        transform.localRotation = Quaternion.Euler(0, angleY, 0);
 
         // The experience bonus is given only on the first click of each instance.
         if (!addExp)
