@@ -89,7 +89,7 @@ public class move : MonoBehaviour
     /// Vector3.zero means "no target", so a tap that lands exactly on x = 0 with y and z at 0 is
     /// taken as no move at all.
     /// </summary>
-    private void move1()
+    private void moveAlongX()
     {
         if (targetPosition == Vector3.zero)
         {
@@ -151,7 +151,7 @@ public class move : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
         }
     }
-    private void move2()
+    private void moveTowardTarget()
     {
         if (aI.mainState != MainState.Run)
         {
@@ -194,7 +194,7 @@ public class move : MonoBehaviour
         {
             if (targetPosition != Vector3.zero)
             {
-                move1();
+                moveAlongX();
             }
 
             return;
@@ -224,7 +224,7 @@ public class move : MonoBehaviour
             if (MouseDownPos != Input.mousePosition && pressTime > 0.2f)
                 return;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            RaycastHit hit = new RaycastHit();
+            RaycastHit hit;
 
             if (Physics.Raycast(ray, out hit) && hit.collider.tag == "ground")
             {
@@ -257,7 +257,7 @@ public class move : MonoBehaviour
             }
         }
 
-       move1();
+       moveAlongX();
 
 
     }
