@@ -81,9 +81,9 @@ public class GameManager:MonoBehaviour
         if(mouse==null)
         {
             mouse = Util.Load("panel/老鼠", Map_xinshoucun_Manager.instance.getCurScene().sceneOBJ.transform);
-            int a = UnityEngine.Random.Range(0, 2);
+            int side = UnityEngine.Random.Range(0, 2);
 
-            if (a == 0)
+            if (side == 0)
             {
                 mouse.transform.localPosition = new Vector3(7, mouse.transform.localPosition.y, mouse.transform.localPosition.z);
                 mouse.GetComponent<MouseCotl>().init(0);
@@ -274,7 +274,7 @@ public class GameManager:MonoBehaviour
         {
             readXML.read(enks[i], true);
         }
-        SQLTableManager sQLTableManager = GetInstance<SQLTableManager>.Instance();
+        GetInstance<SQLTableManager>.Instance();
         if (PlayerPrefs.GetInt("passNewPlayer", 0) == 0)
         {
             GetInstance<SQLTableManager>.Instance().deleAllData();
@@ -406,7 +406,6 @@ public class GameManager:MonoBehaviour
         KBEngine.Event.processOutEvents();
     }
 
-    private static Timer.TimerCallback ix;
     public void showMask(int time)
     {
         GameObject go = Util.Load("panel/maskPanel", uiManager.instance.transform);
@@ -419,8 +418,7 @@ public class GameManager:MonoBehaviour
 
     public void ShowNewGet(string itemID, int itemType)
     {
-        var ishow = Util.Load("panel/GetNewItemPanel", uiManager.instance.transform).GetComponent<GetNewItemPanel>();
-        ishow.show(itemID, itemType);
+        Util.Load("panel/GetNewItemPanel", uiManager.instance.transform).GetComponent<GetNewItemPanel>().show(itemID, itemType);
     }
 
     /// <summary>
