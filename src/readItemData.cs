@@ -34,7 +34,7 @@ public class readItemData : MonoBehaviour {
 		int typeIndex = 0;//其他类型
 		int startIndex = 0;
 		int breakIndex = 0;
-		int skinIndex = 0;
+		int properityIndex = 0;
 		// Same marker scan as the decoration reader; the START row and column bound the data
 		// block, and scanning stops once START is found.
 		for(int i =0; i< jsonDate.Count ; i++)
@@ -45,7 +45,7 @@ public class readItemData : MonoBehaviour {
 				{
 				case "TYPE": typeIndex = i; continue;
 				case "SAVE": sveIndex = i; continue;
-				case "PROPERITY": skinIndex =i;continue;
+				case "PROPERITY": properityIndex =i;continue;
 				case "START":startIndex = i; breakIndex =j; continue;
 				}
 				if(breakIndex!=0 && j> breakIndex)
@@ -61,16 +61,16 @@ public class readItemData : MonoBehaviour {
 		breakIndex ++;
 		for(int i =startIndex; i< jsonDate.Count ; i++)
 		{
-			itemData thetemp = new itemData();
+			itemData item = new itemData();
 			for(int j =breakIndex; j<jsonDate[i].Count ; j++)
 			{
 				System.Type type = System.Type.GetType("itemData");
 				// Each PROPERITY header must name an existing Set_ method on itemData, or the
 				// invoke fails.
-				System.Reflection.MethodInfo setMethod = type.GetMethod("Set_"+jsonDate[skinIndex][j].ToString());
-				setMethod.Invoke(thetemp,new object[]{jsonDate[i][j].ToString()});
+				System.Reflection.MethodInfo setMethod = type.GetMethod("Set_"+jsonDate[properityIndex][j].ToString());
+				setMethod.Invoke(item,new object[]{jsonDate[i][j].ToString()});
 			}
-			itemDataList.Add(thetemp);
+			itemDataList.Add(item);
 		}
 	}      
 

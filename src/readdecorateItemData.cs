@@ -29,7 +29,7 @@ public class readdecorateItemData : MonoBehaviour {
 		
 		TextAsset text = Resources.Load("Data/decorateData") as TextAsset;
 		LitJson.JsonData jsonDate = JsonMapper.ToObject(text.text );
-		int propertyIndex = 0;
+		int properityIndex = 0;
 		int typeIndex = 0;//其他类型
 		int startIndex = 0;
 		int breakIndex = 0;
@@ -42,7 +42,7 @@ public class readdecorateItemData : MonoBehaviour {
 				switch (jsonDate[i][j].ToString())
 				{
 				case "TYPE": typeIndex = i; continue;
-				case "PROPERITY": propertyIndex = i; continue;
+				case "PROPERITY": properityIndex = i; continue;
 				case "START":startIndex = i; breakIndex =j; continue;
 				}
 				if(breakIndex!=0 && j> breakIndex)
@@ -65,7 +65,7 @@ public class readdecorateItemData : MonoBehaviour {
 				System.Type type = System.Type.GetType("decorateitemData");
 				// Each PROPERITY header must match a Set_ method on decorateitemData; an unknown
 				// header gives null and the Invoke throws.
-				System.Reflection.MethodInfo setMethod = type.GetMethod("Set_"+jsonDate[propertyIndex][j].ToString());
+				System.Reflection.MethodInfo setMethod = type.GetMethod("Set_"+jsonDate[properityIndex][j].ToString());
 				setMethod.Invoke(item,new object[]{jsonDate[i][j].ToString()});
 			}
 			itemDataList.Add(item);
