@@ -77,49 +77,49 @@ public class itemDataList : DataList<itemData>
             switch(type)
             {
                 case "itemID":
-                    return listScores.FindAll(x => x.itemID.ToString() == value);
+                    return items.FindAll(x => x.itemID.ToString() == value);
                 case "itemName":
-                    return listScores.FindAll(x => x.itemName.ToString() == value);
+                    return items.FindAll(x => x.itemName.ToString() == value);
                 case "itemName_DYY":
-                    return listScores.FindAll(x => x.itemName_DYY.ToString() == value);
+                    return items.FindAll(x => x.itemName_DYY.ToString() == value);
                 case "iconID":
-                    return listScores.FindAll(x => x.iconID.ToString() == value);
+                    return items.FindAll(x => x.iconID.ToString() == value);
                 case "modelID":
-                    return listScores.FindAll(x => x.modelID.ToString() == value);
+                    return items.FindAll(x => x.modelID.ToString() == value);
                 // Enum fields compare by ToString(), so value must be the enum member's name. An
                 // undefined number compares as its digits.
                 case "itemType":
-                    return listScores.FindAll(x => x.itemType.ToString() == value);
+                    return items.FindAll(x => x.itemType.ToString() == value);
                 case "effectProperity1":
-                    return listScores.FindAll(x => x.effectProperity1.ToString() == value);
+                    return items.FindAll(x => x.effectProperity1.ToString() == value);
                 case "effectProperityValue1":
-                    return listScores.FindAll(x => x.effectProperityValue1.ToString() == value);
+                    return items.FindAll(x => x.effectProperityValue1.ToString() == value);
                 case "effectProperity2":
-                    return listScores.FindAll(x => x.effectProperity2.ToString() == value);
+                    return items.FindAll(x => x.effectProperity2.ToString() == value);
                 case "effectProperityValue2":
-                    return listScores.FindAll(x => x.effectProperityValue2.ToString() == value);
+                    return items.FindAll(x => x.effectProperityValue2.ToString() == value);
                 case "effectProperity3":
-                    return listScores.FindAll(x => x.effectProperity3.ToString() == value);
+                    return items.FindAll(x => x.effectProperity3.ToString() == value);
                 case "effectProperityValue3":
-                    return listScores.FindAll(x => x.effectProperityValue3.ToString() == value);
+                    return items.FindAll(x => x.effectProperityValue3.ToString() == value);
                 case "effectProperity4":
-                    return listScores.FindAll(x => x.effectProperity4.ToString() == value);
+                    return items.FindAll(x => x.effectProperity4.ToString() == value);
                 case "effectProperityValue4":
-                    return listScores.FindAll(x => x.effectProperityValue4.ToString() == value);
+                    return items.FindAll(x => x.effectProperityValue4.ToString() == value);
                 case "useLevelLimitLow":
-                    return listScores.FindAll(x => x.useLevelLimitLow.ToString() == value);
+                    return items.FindAll(x => x.useLevelLimitLow.ToString() == value);
                 case "unLockPayGem":
-                    return listScores.FindAll(x => x.unLockPayGem.ToString() == value);
+                    return items.FindAll(x => x.unLockPayGem.ToString() == value);
                 case "GoldPrice":
-                    return listScores.FindAll(x => x.GoldPrice.ToString() == value);
+                    return items.FindAll(x => x.GoldPrice.ToString() == value);
                 case "GemPrice":
-                    return listScores.FindAll(x => x.GemPrice.ToString() == value);
+                    return items.FindAll(x => x.GemPrice.ToString() == value);
                 case "equipPos":
-                    return listScores.FindAll(x => x.equipPos.ToString() == value);
+                    return items.FindAll(x => x.equipPos.ToString() == value);
                 case "PileAmount":
-                    return listScores.FindAll(x => x.PileAmount.ToString() == value);
+                    return items.FindAll(x => x.PileAmount.ToString() == value);
                 case "itemCount":
-                    return listScores.FindAll(x => x.itemCount.ToString() == value);
+                    return items.FindAll(x => x.itemCount.ToString() == value);
             }
             // null here means the field name is not known, not that no row matched.
             return null;

@@ -5,34 +5,34 @@ using System.Collections.Generic;
 public  class DataList<T>
 {
     // 列表
-    protected List<T> listScores;
+    protected List<T> items;
     public DataList()
     {
-        listScores = new List<T>();
+        items = new List<T>();
     }
 
     // 设置数据　传入list赋值给列表 用于读表数据到列表
     public void SetList(List<T> newList)
     {
-        listScores = newList;
+        items = newList;
     }
 
     // 添加数据
     public void Add(T p)
     {
-        listScores.Add(p);
+        items.Add(p);
     }
 
     // 移除数据
     public void Remove(T p)
     {
-        listScores.Remove(p);
+        items.Remove(p);
     }
 
     // 移除数据 根据Index
     public void RemoveAt(int index)
     {
-        listScores.RemoveAt(index);
+        items.RemoveAt(index);
     }
 
     // 根据Index 获取列表数据
@@ -40,11 +40,11 @@ public  class DataList<T>
     {
         get
         {
-            return listScores[index];
+            return items[index];
         }
         set
         {
-            listScores[index] = value;
+            items[index] = value;
         }
     }
 
@@ -53,7 +53,7 @@ public  class DataList<T>
     {
         get
         {
-            return listScores.Count;
+            return items.Count;
         }
     }
 }

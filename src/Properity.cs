@@ -34,11 +34,11 @@ public class Properity
 /// </summary>
 public class ProperityList
 {
-    private List<Properity> listScores;
+    private List<Properity> items;
 
     public ProperityList()
     {
-        this.listScores = new List<Properity>();
+        this.items = new List<Properity>();
     }
 
     /// <summary>
@@ -50,13 +50,13 @@ public class ProperityList
     {
         get
         {
-            return listScores.Find(x => x.name == Name);
+            return items.Find(x => x.name == Name);
         }
     }
 
     public void Add(Properity p)
     {
-        this.listScores.Add(p);
+        this.items.Add(p);
     }
 
     public List<Properity> this[string type, string value]
@@ -65,8 +65,8 @@ public class ProperityList
         {
             switch (type)
             {
-                case "Type": return listScores.FindAll(x => x.Type == value);
-                case "Flags": return listScores.FindAll(x => x.Flags == value);
+                case "Type": return items.FindAll(x => x.Type == value);
+                case "Flags": return items.FindAll(x => x.Flags == value);
             }
             return null;
         }
@@ -76,7 +76,7 @@ public class ProperityList
     {
         get
         {
-            return listScores.FindAll(x => x.Persistence == value);
+            return items.FindAll(x => x.Persistence == value);
         }
     }
 
@@ -84,13 +84,13 @@ public class ProperityList
     {
         get
         {
-            return listScores[index];
+            return items[index];
         }
     }
 
     public void print()
     {
-        foreach (Properity p in listScores)
+        foreach (Properity p in items)
         {
             UnityEngine.Debug.Log("-----开始打印属性信息------");
             UnityEngine.Debug.Log(p.name + "---" + p.Type + "---" + p.Default + "---" + p.Persistence + "---" + p.Flags + "---" + p.MaxValue);
@@ -100,6 +100,6 @@ public class ProperityList
 
     public int Count()
     {
-        return listScores.Count;
+        return items.Count;
     }
 }

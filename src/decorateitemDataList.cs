@@ -12,11 +12,11 @@ public class decorateitemDataList : DataList<decorateitemData>
             switch(type)
             {
                 case "itemID":
-                    return listScores.FindAll(x => x.itemID.ToString() == value);
+                    return items.FindAll(x => x.itemID.ToString() == value);
                 case "iconID":
-                    return listScores.FindAll(x => x.iconID == value);
+                    return items.FindAll(x => x.iconID == value);
                 case "useLevelLimitLow":
-                    return listScores.FindAll(x => x.useLevelLimitLow.ToString() == value);
+                    return items.FindAll(x => x.useLevelLimitLow.ToString() == value);
             }
             return null;
         }
