@@ -120,12 +120,12 @@ public class xiaochuPanel : MonoBehaviour
         //格子初始化
         for (int i = 0; i < fkCount; i++)
         {
-            List<int> lt = new List<int>();
+            List<int> row = new List<int>();
             for (int j = 0; j < fkCount; j++)
             {
-                lt.Add(0);
+                row.Add(0);
             }
-            fangkuaiList.Add(lt);
+            fangkuaiList.Add(row);
         }
         //格子初始化
         for (int i = 0; i < fkCount * fkCount; i++)
