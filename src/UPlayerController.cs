@@ -188,11 +188,6 @@ public class UPlayerController : MonoBehaviour
             this.mouseX += this.mouseXDirection;
             this.mouseY += this.mouseYDirection;
         }
-        else
-        {
-            this.mouseX = this.mouseX;
-            this.mouseY = this.mouseY;
-        }
         if (this.buttonUpLeftStatus)
         {
             this.mouseX = this.prevMouseX;
@@ -327,11 +322,11 @@ public class UPlayerController : MonoBehaviour
         foreach (RaycastHit hit in hits)
         {
             Terrain hitTerrain = hit.transform.GetComponent<Terrain>();
-            if (hit.distance < hitAll.distance && hit.transform != base.transform.transform && hitTerrain != null)
+            if (hit.distance < hitAll.distance && hit.transform != base.transform && hitTerrain != null)
             {
                 bool hasCharacter = false;
                 // 摄像机是否插入模型中
-                if (base.transform.transform.childCount > 0)
+                if (base.transform.childCount > 0)
                 {
                     foreach (Transform t in base.transform)
                     {
